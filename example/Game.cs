@@ -131,10 +131,10 @@ public static class Game
 			case "show":
 				return Show();
 			case "pause":
-				Pause(true);
+				Host.Pause(true);
 				return "";
 			case "resume":
-				Pause(false);
+				Host.Pause(false);
 				return "";
 			case "quit":
 				PlayerPrefs.Save();
@@ -210,29 +210,5 @@ public static class Game
 		foreach (GameObject go in Host.SceneObjects())
 			if (go.activeInHierarchy && Matches(go, name)) return go;
 		return null;
-	}
-
-	// シーンの全 MonoBehaviour に OnApplicationPause(paused) を送る
-	static void Pause(bool paused)
-	{
-		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		foreach (GameObject go in Host.SceneObjects())
-		{
-			if (!go.activeInHierarchy) continue;
-			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-			{
-				if (mb == null) continue;
-				MethodInfo m = mb.GetType().GetMethod("OnApplicationPause", flags, null, new[] { typeof(bool) }, null);
-				if (m == null) continue;
-				try
-				{
-					m.Invoke(mb, new object[] { paused });
-				}
-				catch (TargetInvocationException e)
-				{
-					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				}
-			}
-		}
 	}
 }
