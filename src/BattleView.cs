@@ -202,11 +202,11 @@ public class BattleView : MonoBehaviour
 
         if (GlobalParam.langage == 0)
         {
-            bossApperBarLabel.text = "モンスター殲滅率 " + (int)(num * 100f) + "%";
+            bossApperBarLabel.text = "モンスター殲滅率 " + Mathf.RoundToInt(num * 100f) + "%";
         }
         else
         {
-            bossApperBarLabel.text = "SUPPRESSION " + (int)(num * 100f) + "%";
+            bossApperBarLabel.text = "SUPPRESSION " + Mathf.RoundToInt(num * 100f) + "%";
         }
     }
 

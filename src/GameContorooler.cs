@@ -1281,6 +1281,8 @@ public class GameContorooler : MonoBehaviour
 				StartCoroutine("BurstCount");
 				//リチャージ停止.
 				StopCoroutine("BurstRechageCount");
+				//待っている回復の開始も取り消す.
+				CancelInvoke("StartBurstRetyage");
 				//バーストフラグをオン
 				BurstFlg = true;
 				//言語別にセット.

@@ -1,0 +1,104 @@
+using UnityEngine;
+using Xunit;
+
+// 転生: 予告どおりの報酬、レベルのリセット、キャラクター作成を経て再開のステージへ
+public class PrestageTests
+{
+	static string Text(string name)
+	{
+		return Play.Get<UILabel>(name).text;
+	}
+
+	[Fact]
+	public void PrestigeGivesThePreviewedRewardsAndRestarts()
+	{
+		Play.Dungeon(() => {
+			PlayerPrefs.SetInt("unitLevel0", 449);
+			PlayerPrefs.SetInt("ClearDansion", 100);
+			PlayerPrefs.SetInt("ReviewWindow", 1);
+			PlayerPrefs.SetInt("PetLevel0", 30);
+			PlayerPrefs.SetInt("Abirty0", 3);
+			PlayerPrefs.SetString("HaveGold", "5000");
+			PlayerPrefs.SetString("HaveGem", "7");
+			PlayerPrefs.SetInt("HaveTorejyar", 1);
+		});
+		GlobalParam.langage = 1;
+		Play.Click("MenuOpenButton");
+		Play.Click("UnitButton");
+		Play.Click("PrestagePlate/DoButton");
+		Assert.Null(Game.Find("UnitWindow"));
+		string gem = Text("PrestageGemLabel");
+		string boxes = Text("PrestageTorejyarLabel");
+		string points = Text("PrestageSkillPointLabel");
+		string stage = Text("PrestageNextStageLabel");
+		Assert.Equal("15", stage);
+		// 止める: 何も変わらない
+		Play.Click("PrestageButton");
+		Assert.Equal("Are you sure you want to prestige?", Text("JugeText"));
+		Play.Click("JugeNoButton");
+		Assert.Null(Game.Find("JugeWindow"));
+		Play.Click("PrestageButton");
+		Play.Click("JugeYesButton");
+		Assert.NotNull(Game.Find("FlashEff"));
+		Assert.Equal(100, PlayerPrefs.GetInt("ClearDansion"));
+
+		// 光の後に報酬とリセット、キャラクター作成へ
+		Play.Wait(3.1f);
+		Assert.Equal("UnitBuildSean", Application.loadedLevelName);
+		Assert.Equal(gem, "x" + GlobalParam.NumChangeString(double.Parse(PlayerPrefs.GetString("HaveGem")) - 7));
+		Assert.Equal(boxes, "x" + (PlayerPrefs.GetInt("HaveTorejyar") - 1));
+		Assert.Equal(points, "x" + PlayerPrefs.GetInt("PlayerSkillPoint"));
+		Assert.Equal(15, PlayerPrefs.GetInt("ClearDansion"));
+		Assert.Equal(100, PlayerPrefs.GetInt("PreStageNum"));
+		Assert.Equal("0", PlayerPrefs.GetString("HaveGold"));
+		Assert.False(PlayerPrefs.HasKey("unitLevel0"));
+		Assert.False(PlayerPrefs.HasKey("PetLevel0"));
+		Assert.False(PlayerPrefs.HasKey("Abirty0"));
+		Assert.Equal(1, PlayerPrefs.GetInt("GiftMissonProgress9"));
+
+		Assert.NotNull(Game.Find("CharaChangeWindow"));
+		Play.Click("CharaChangeYesButton");
+		Play.Click("OKButton");
+		Play.Click("YesButton");
+		Play.Wait(2.5f);
+		Assert.Equal("Dungeon", Application.loadedLevelName);
+		Assert.True(Play.Shows("STAGE 17"));
+		Assert.Equal(0, GlobalParam.haveGold);
+	}
+
+	// 転生の札はレベル 450 から
+	[Fact]
+	public void PrestigePlateNeedsLevel450()
+	{
+		Play.Dungeon(() => PlayerPrefs.SetInt("unitLevel0", 448));
+		GlobalParam.langage = 1;
+		Play.Click("MenuOpenButton");
+		Play.Click("UnitButton");
+		Assert.Equal("Unlock\nLv. 450", Text("PrestagePlate/Unlock"));
+		Assert.Contains("disabled", Play.Run("click PrestagePlate/DoButton"));
+		Assert.Null(Game.Find("PrestageWindow"));
+	}
+
+	// 報酬の式: ClearDansion と前回の PreStageNum から
+	[Theory]
+	[InlineData(10, -1, "x100", "x1", "x1", "0")]
+	[InlineData(100, -1, "x803", "x11", "x2", "15")]
+	[InlineData(200, -1, "x2.754K", "x31", "x6", "35")]
+	[InlineData(150, 100, "x1.643K", "x11", "x2", "25")]
+	[InlineData(90, 100, "x668", "x1", "x0", "10")]
+	public void PrestigeRewards(int cleared, int before, string gem, string boxes, string points, string stage)
+	{
+		Play.Dungeon(() => {
+			PlayerPrefs.SetInt("ClearDansion", cleared);
+			if (before >= 0) PlayerPrefs.SetInt("PreStageNum", before);
+		});
+		GlobalParam.langage = 1;
+		GameObject window = Play.Setting.gameControoler.PrestageWindow;
+		window.SetActive(true);
+		window.GetComponent<PreStageWindow>().ShowWindow();
+		Assert.Equal(gem, Text("PrestageGemLabel"));
+		Assert.Equal(boxes, Text("PrestageTorejyarLabel"));
+		Assert.Equal(points, Text("PrestageSkillPointLabel"));
+		Assert.Equal(stage, Text("PrestageNextStageLabel"));
+	}
+}
