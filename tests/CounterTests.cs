@@ -88,8 +88,10 @@ public class CounterTests
 			PlayerPrefs.SetInt("counterTyutoreal2", 2);
 		});
 		AwaitPause();
-		// 攻撃の始まりから 250 ms 以内
-		Thread.Sleep(550);
+		// 攻撃の始まりから 100 ms 後 (250 ms 以内)
+		DateTime now = DateTime.Now;
+		int wait = GlobalParam.enemyAttackStarttime + 100 - (now.Minute * 60000 + now.Second * 1000 + now.Millisecond);
+		if (wait > 0) Thread.Sleep(wait);
 		Play.Run("swipe right");
 		Assert.True(Play.Shows("CounterText: TOO FAST"));
 		Assert.Equal(0, Counters);

@@ -9,6 +9,12 @@ using Xunit;
 // テストからゲームを遊ぶための道具
 static class Play
 {
+	// テストの文は英語で書いてある (機械の LANG によらない)
+	static Play()
+	{
+		Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+	}
+
 	// 空のセーブ (最初の起動: 物語へ)
 	public static void Fresh()
 	{
