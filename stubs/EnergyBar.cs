@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class EnergyBar : MonoBehaviour {
 	public int valueCurrent = 100;
-	public int valueMin = 0;
-	public int valueMax = 100;
 }
 
 namespace EnergyBarToolkit {

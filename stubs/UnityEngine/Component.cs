@@ -76,7 +76,5 @@ namespace UnityEngine
 			rot = Quaternion.Euler(pitch, yaw, 0f);
 		}
 
-		public int childCount { get { return kids.Count; } }
-		public Transform GetChild(int index) { return kids[index]; }
 	}
 }

@@ -60,11 +60,6 @@ namespace UnityEngine
 			foreach (Coroutine co in Host.routines.ToArray())
 				if (ReferenceEquals(co.owner, this) && co.name == methodName) Host.Finish(co);
 		}
-
-		public void StopAllCoroutines()
-		{
-			Host.StopRoutines(this);
-		}
 	}
 
 	public sealed class Coroutine : YieldInstruction

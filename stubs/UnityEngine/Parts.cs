@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: plain parts (camera, particles, audio, animation, rendering, physics, text, textures, keyboard, yield instructions)
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -33,12 +32,10 @@ namespace UnityEngine
 	{
 		public int maxParticles = 1000;
 		public bool loop = true;
-		public bool isPlaying;
-		public int emitted;		// Emit で出した数
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Emit(int count) { emitted += count; }
+		// 描く画面がないので出すだけ
+		public void Play() { }
+		public void Emit(int count) { }
 	}
 
 	public class AudioClip : Object
@@ -50,12 +47,11 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool mute;
-		public bool isPlaying;
-		public AudioClip lastOneShot;	// 最後に PlayOneShot した音
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		// 鳴らす装置がないので音は出さない
+		public void Play() { }
+		public void Stop() { }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class AudioListener : Behaviour
@@ -75,25 +71,17 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public string state;
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void Play(string stateName) { state = stateName; }
 		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class Animation : Behaviour
 	{
-		public string clip;		// 最後に再生したクリップ
-
-		public bool Play(string animation)
-		{
-			clip = animation;
-			return true;
-		}
+		public bool Play(string animation) { return true; }
 	}
 
 	public class Material : Object
