@@ -28,6 +28,8 @@ public class BattleTests
 	{
 		// 魔石は必ず落ちるように
 		Play.Dungeon(() => PlayerPrefs.SetInt("MasterAbrtyiNum21", 10000));
+		// 会心の一撃 (1%) で最初の敵が先に倒れないように乱数を決めておく
+		Random.InitState(1);
 		Assert.False(Play.Setting.petControoler.gameObject.activeSelf);
 		EnemyControoler first = Enemy;
 		double hp = first.HP;
@@ -47,6 +49,8 @@ public class BattleTests
 		Assert.Equal(1, Kills);
 		Assert.True(first.deadFlg);
 		Assert.True(GlobalParam.haveGem >= 1);
+		// 表示は次のフレームの ShowGold.Update で追いつく
+		Play.Wait(0.1f);
 		Assert.True(Play.Shows("GemLabel: " + GlobalParam.haveGem));
 		// ゴールドは硬貨が消えるときに入る
 		Assert.Equal(0.0, GlobalParam.haveGold);
