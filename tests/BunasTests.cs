@@ -42,12 +42,11 @@ public class BunasTests
 		Assert.NotNull(Game.Find("MenuWindow"));
 	}
 
-	// 出る条件: ClearDansion 4 以上と 24 時間
+	// 起動のたびに確かめる (ステージによらない)。出るのは前の受け取りから 24 時間後
 	[Theory]
-	[InlineData(3, 30, false)]
+	[InlineData(3, 30, true)]
 	[InlineData(4, 23, false)]
-	[InlineData(4, 24.1, true)]
-	public void LoginBonusNeedsStageFourAndADay(int cleared, double hours, bool shown)
+	public void LoginBonusNeedsADay(int cleared, double hours, bool shown)
 	{
 		Play.Dungeon(() => {
 			PlayerPrefs.SetInt("ClearDansion", cleared);
@@ -56,17 +55,18 @@ public class BunasTests
 		Assert.Equal(shown, Game.Find("LoginBunasButton") != null);
 	}
 
-	// 放置報酬: 戻ると SleepBunasButton。初回はチュートリアル 9 の後、次からはすぐにゴールド
+	// 放置報酬: 離れていた後の起動で SleepBunasButton。初回はチュートリアル 9 の後、次からはすぐにゴールド
 	[Fact]
-	public void IdleRewardAfterResume()
+	public void IdleRewardAfterTimeAway()
 	{
 		Play.Dungeon(() => {
 			PlayerPrefs.SetInt("GiftMissonProgress8", 9);
 			PlayerPrefs.SetInt("TrainingTyutorealFlg9", 0);
+			PlayerPrefs.SetString("SleepBunasTime", HoursAgo(2));
 		});
-		Assert.Null(Game.Find("SleepBunasButton"));
-		double gold = Resume(2);
-		Assert.True(gold > 1);
+		Assert.NotNull(Game.Find("SleepBunasButton"));
+		double gold = double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
+		Assert.Equal(Blocks(40), gold);
 		Play.Click("SleepBunasButton");
 		Assert.Null(Game.Find("SleepBunasButton"));
 		// チュートリアルを読み終えると受け取る
@@ -77,27 +77,16 @@ public class BunasTests
 		Assert.Equal(gold, GlobalParam.haveGold);
 		Assert.Equal("0", PlayerPrefs.GetString("SleepBunasGold"));
 
-		// 二度目はすぐ
-		double more = Resume(2);
+		// 二度目はすぐ。止まっている間はフレームが走らず、3 秒ごとの保存が時刻を書き換えない
+		Play.Run("pause");
+		PlayerPrefs.SetString("SleepBunasTime", HoursAgo(2));
+		Play.Wait(5);
+		Play.Run("resume");
+		Play.Wait(0.2f);
 		Play.Click("SleepBunasButton");
 		Assert.Null(Game.Find("TyutorealWindow"));
-		Assert.Equal(gold + more, GlobalParam.haveGold);
+		Assert.Equal(gold * 2, GlobalParam.haveGold);
 		Assert.Equal(GlobalParam.haveGold.ToString(), PlayerPrefs.GetString("HaveGold"));
-	}
-
-	// 戻る前の保存が hours 時間前だったことにして戻る。貯まった放置ゴールドを返す
-	static double Resume(double hours)
-	{
-		// 3 秒ごとの保存が時刻を書き換えたときはもう一度
-		for (int i = 0; i < 2 && Game.Find("SleepBunasButton") == null; i++)
-		{
-			PlayerPrefs.SetString("SleepBunasTime", HoursAgo(hours));
-			Play.Run("pause");
-			Play.Run("resume");
-			Play.Wait(0.2f);
-		}
-		Assert.NotNull(Game.Find("SleepBunasButton"));
-		return double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
 	}
 
 	// ステージ 9 に届くまでは出ない

@@ -23,6 +23,7 @@ namespace UnityEngine
 		static bool loading;		// LoadScene の中
 		static bool inFrame;		// Step の中(読み込みはフレームの終わりに回す)
 		static bool deferDestroy;	// Destroy はフレームの終わりに回す
+		static bool paused;			// アプリが止まっている: フレームは走らない
 		internal static int quiet;	// Instantiate で写している間
 		internal static int frame;
 		const double Eps = 1e-5;
@@ -89,6 +90,7 @@ namespace UnityEngine
 		// 1 フレーム: Later, Start, Update, Invoke, コルーチン, LateUpdate, フレーム終わりのコルーチン, Destroy, 読み込み
 		public static void Step(float deltaTime)
 		{
+			if (paused) return;
 			frame++;
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
@@ -146,6 +148,7 @@ namespace UnityEngine
 			loading = false;
 			inFrame = false;
 			deferDestroy = false;
+			paused = false;
 			quiet = 0;
 			frame = 0;
 			Time.Reset();
@@ -176,6 +179,7 @@ namespace UnityEngine
 		// アプリの一時停止と再開: アクティブで有効なスクリプトに OnApplicationPause(paused)
 		public static void Pause(bool paused)
 		{
+			Host.paused = paused;
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.destroyed && mb.onEnabled && mb.owner.InScene)
 					Messages.Send(mb, "OnApplicationPause", new object[] { paused });
@@ -317,13 +321,14 @@ namespace UnityEngine
 
 		// ---- 有効化と無効化 ----
 
-		// Awake がまだなら Awake、有効なら OnEnable
+		// Awake がまだなら Awake と OnApplicationPause(false)、有効なら OnEnable
 		internal static void Wake(MonoBehaviour mb)
 		{
 			if (!mb.awoken)
 			{
 				mb.awoken = true;
 				Messages.Send(mb, "Awake");
+				Messages.Send(mb, "OnApplicationPause", new object[] { false });
 			}
 			if (mb.on && !mb.onEnabled && !mb.destroyed && mb.owner.activeInHierarchy)
 			{
