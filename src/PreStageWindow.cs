@@ -24,14 +24,14 @@ public class PreStageWindow : MonoBehaviour {
 		nextStageLabel.text = NextStage().ToString();
 
 		if(plasGemNum > 0){
-			gemLabel.text += "(+" + plasGemNum + ")";
+			gemLabel.text += "(+" + GlobalParam.NumChangeString(plasGemNum) + ")";
 		}
 
 		if(GetSkill() <= 0){
 			
 			// Lowest threshold is Stage 100; each later skill point comes 25 stages after the
 			// previous one, counted from the stage reached at the last restart.
-			int a = (int)((PlayerPrefs.GetInt("PreStageNum") - 75) / 25) + 1;
+			int a = (int)((PlayerPrefs.GetInt("PreStageNum") - 74) / 25) + 1;
 			if(a < 1) a = 1;
 			int nextClear = 75 + (a * 25);
 			if(nextClear < 100) nextClear = 100;
@@ -192,10 +192,6 @@ public class PreStageWindow : MonoBehaviour {
 		if(PlayerPrefs.GetInt ("PreStageNum") < clearStage)
 			PlayerPrefs.SetInt ("PreStageNum", clearStage);
 
-		// The stage is reset only after the rewards and PreStageNum are saved. The
-		// PrestageBunasNum checks below call NextStage again, so they read this new value.
-		PlayerPrefs.SetInt("ClearDansion", NextStage() );
-
 		PlayerPrefs.DeleteKey("PetLevel" + GlobalParam.petID);
 		PlayerPrefs.DeleteKey("unitLevel" + GlobalParam.playerDataIndex);
 		PlayerPrefs.DeleteKey("PreClearMissonID");
@@ -233,6 +229,10 @@ public class PreStageWindow : MonoBehaviour {
 		} else { 
 			PlayerPrefs.SetInt("PrestageBunasNum", 30);
 		}
+
+		// The stage is reset only after the rewards, PreStageNum and the PrestageBunasNum tier
+		// are saved, since NextStage reads the old value.
+		PlayerPrefs.SetInt("ClearDansion", NextStage() );
 
 		Application.LoadLevel("UnitBuildSean");
 	}

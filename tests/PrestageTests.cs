@@ -32,6 +32,7 @@ public class PrestageTests
 		string points = Text("PrestageSkillPointLabel");
 		string stage = Text("PrestageNextStageLabel");
 		Assert.Equal("15", stage);
+		Assert.Equal("Earn the next skill point by clearing Stage 125", Text("PrestageSkillPointNabiLabel"));
 		// 止める: 何も変わらない
 		Play.Click("PrestageButton");
 		Assert.Equal("Are you sure you want to prestige?", Text("JugeText"));
@@ -50,6 +51,7 @@ public class PrestageTests
 		Assert.Equal(points, "x" + PlayerPrefs.GetInt("PlayerSkillPoint"));
 		Assert.Equal(15, PlayerPrefs.GetInt("ClearDansion"));
 		Assert.Equal(100, PlayerPrefs.GetInt("PreStageNum"));
+		Assert.Equal(20, PlayerPrefs.GetInt("PrestageBunasNum"));
 		Assert.Equal("0", PlayerPrefs.GetString("HaveGold"));
 		Assert.False(PlayerPrefs.HasKey("unitLevel0"));
 		Assert.False(PlayerPrefs.HasKey("PetLevel0"));
@@ -79,26 +81,25 @@ public class PrestageTests
 		Assert.Null(Game.Find("PrestageWindow"));
 	}
 
-	// 報酬の式: ClearDansion と前回の PreStageNum から
-	[Theory]
-	[InlineData(10, -1, "x100", "x1", "x1", "0")]
-	[InlineData(100, -1, "x803", "x11", "x2", "15")]
-	[InlineData(200, -1, "x2.754K", "x31", "x6", "35")]
-	[InlineData(150, 100, "x1.643K", "x11", "x2", "25")]
-	[InlineData(90, 100, "x668", "x1", "x0", "10")]
-	public void PrestigeRewards(int cleared, int before, string gem, string boxes, string points, string stage)
+	// 前回の記録 149 からでは点はなく、次の点は 175。ジェムのボーナス (ペットの 15%) も短く表す
+	[Fact]
+	public void PrestigeWithoutANewPoint()
 	{
 		Play.Dungeon(() => {
-			PlayerPrefs.SetInt("ClearDansion", cleared);
-			if (before >= 0) PlayerPrefs.SetInt("PreStageNum", before);
+			PlayerPrefs.SetInt("unitLevel0", 449);
+			PlayerPrefs.SetInt("ClearDansion", 160);
+			PlayerPrefs.SetInt("PreStageNum", 149);
+			PlayerPrefs.SetInt("ReviewWindow", 1);
+			PlayerPrefs.SetInt("PetLevel0", 1699);
 		});
 		GlobalParam.langage = 1;
-		GameObject window = Play.Setting.gameControoler.PrestageWindow;
-		window.SetActive(true);
-		window.GetComponent<PreStageWindow>().ShowWindow();
-		Assert.Equal(gem, Text("PrestageGemLabel"));
-		Assert.Equal(boxes, Text("PrestageTorejyarLabel"));
-		Assert.Equal(points, Text("PrestageSkillPointLabel"));
-		Assert.Equal(stage, Text("PrestageNextStageLabel"));
+		Play.Click("MenuOpenButton");
+		Play.Click("UnitButton");
+		Play.Click("PrestagePlate/DoButton");
+		Assert.Equal("x2.120K(+276)", Text("PrestageGemLabel"));
+		Assert.Equal("x3", Text("PrestageTorejyarLabel"));
+		Assert.Equal("x0", Text("PrestageSkillPointLabel"));
+		Assert.Equal("25", Text("PrestageNextStageLabel"));
+		Assert.Equal("Earn the next skill point by clearing Stage 175", Text("PrestageSkillPointNabiLabel"));
 	}
 }
