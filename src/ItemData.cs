@@ -238,14 +238,14 @@ public class ItemData : MonoBehaviour {
 		"Swordsman's Skill",
 		"Heavy Blow",
 		"Small Lucky",			// 16
+		"Power of Fire",
 		"Sharpened Blade",
 		"Counter Skill",
 		"Swordsman's Skill",
-		"Heavy Blow",
-		"Small Lucky",			// 21
+		"Heavy Blow",			// 21
+		"Small Lucky",
 		"Power of Fire",
 		"Great Luck",
-		"Dragon's Power",
 		"Sharpened Blade",
 		"Counter Skill",		// 26
 		"Swordsman's Skill",

@@ -57,18 +57,6 @@ public class WeaponListPlate : MonoBehaviour
                     s[3] = "Evolution\n+";
                 }
 
-                //ジェムが足りているかチェック
-                if (GlobalParam.haveGem >= needGold)
-                {   //ジェム足りている場合ボタンを有効化
-                    this.doButton.enabled = true;
-                    doButton.defaultColor = weaponWindow.setting.ButtonEnableColor;
-                }
-                else
-                {   //ジェム足りていない場合ボタンを無効化
-                    this.doButton.enabled = false;
-                    doButton.defaultColor = weaponWindow.setting.ButtonDisEnableColor;
-                }
-
                 // Level-up stays possible while column 4 of the weapon row is above the next
                 // level, or when it is -1, which means no level cap.
                 if (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 4] > PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex) + 1 || ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 4] == -1)
@@ -96,6 +84,18 @@ public class WeaponListPlate : MonoBehaviour
                     // row WeponNum+1) minus the current total; this reads one row past the
                     // equipped weapon.
                     UnlockLabel.text += (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum") + 1, 2] - i) + "%";
+                }
+
+                //ジェムが足りているかチェック
+                if (GlobalParam.haveGem >= needGold)
+                {   //ジェム足りている場合ボタンを有効化
+                    this.doButton.enabled = true;
+                    doButton.defaultColor = weaponWindow.setting.ButtonEnableColor;
+                }
+                else
+                {   //ジェム足りていない場合ボタンを無効化
+                    this.doButton.enabled = false;
+                    doButton.defaultColor = weaponWindow.setting.ButtonDisEnableColor;
                 }
 
                 textLabel.text = s[1];
@@ -355,8 +355,9 @@ public class WeaponListPlate : MonoBehaviour
                 i = ItemData.WeaponSkillDatas[ID, 5];
                 switch (ItemData.WeaponSkillDatas[ID, 3])
                 {
+                    case 5:
                     case 6:
-                        // Types 6 and 7 store their values multiplied by 100, and type 12 by 10,
+                        // Types 5, 6 and 7 store their values multiplied by 100, and type 12 by 10,
                         // so they are divided back for display.
                         text = "+" + i / 100f + "%";
                         break;

@@ -86,6 +86,18 @@ public class WeaponTests
 		Assert.Equal("Upgrade", Play.Get<UILabel>("WeaponPlate3/BuyText").text);
 	}
 
+	// 進化の値段に足りないジェムでは押せない
+	[Fact]
+	public void EvolutionNeedsItsGems()
+	{
+		Play.Dungeon(() => {
+			Master(5);
+			PlayerPrefs.SetString("HaveGem", "299");
+		});
+		OpenWeaponWindow();
+		Assert.Contains("disabled", Play.Run("click WeaponLevelUPSkillPlate/DoButton"));
+	}
+
 	// 一つでもマスターしていなければ注意が出て、進化しない
 	[Fact]
 	public void AlertsWhenNotAllAbilitiesAreMastered()
@@ -118,9 +130,12 @@ public class WeaponTests
 			PlayerPrefs.SetInt("WeponNum", 10);
 			PlayerPrefs.SetInt("QuipedArmer6_0", 10);
 			PlayerPrefs.SetInt("WeapnLevel0", 80);
+			PlayerPrefs.SetInt("WeaponAbirty70", 1);
 		});
 		OpenWeaponWindow();
 		Assert.Equal("Emperor's Giant Sword", Play.Get<UILabel>("WeaponNameLabel").text);
+		// 全ゴールド (種類 5) は 100 分の 1 で表す
+		Assert.Equal("+20%", Play.Get<UILabel>("WeaponPlate70/Kouka").text);
 		Assert.Null(Game.Find("WeaponLevelUPSkillPlate/Unlock"));
 		Play.Click("WeaponLevelUPSkillPlate/DoButton");
 		Assert.Equal(81, PlayerPrefs.GetInt("WeapnLevel0"));
