@@ -68,6 +68,8 @@ public class EnemyControoler : MonoBehaviour {
 
 			if(GlobalParam.langage == 0){
 				setting.bossHPBarLabel.text = MonsterData.MonstarNameJp[enemyID] + " : " + GlobalParam.NumChangeString(MaxHP);
+			}else{
+				setting.bossHPBarLabel.text = MonsterData.MonstarNameEN[enemyID] + "  " + GlobalParam.NumChangeString(MaxHP);
 			}
 		}
 		EnemyDataBuilder.ChoiceAttackEnemy();
@@ -360,9 +362,7 @@ public class EnemyControoler : MonoBehaviour {
 			double get = GetState.GetDefaltGetSoul(MaxHP,1) * 3;
 			instangeGold.GetComponent<ParticleSystem>().maxParticles = 5;
 			if(GlobalParam.AttackGoldBunas > 0){
-				// The boss bonus adds 10% per AttackGoldBunas level. The normal-enemy branch below
-				// instead adds ten times the base per level.
-				get += get * (GlobalParam.AttackGoldBunas * 10 / 100);
+				get += get * GlobalParam.AttackGoldBunas * 10;
 				instangeGold.GetComponent<ParticleSystem>().maxParticles *= 2;
 			}
 			get = setting.Floor(get);

@@ -1277,8 +1277,6 @@ public class GameContorooler : MonoBehaviour
 				GlobalParam.gameSpeed = 2.5f;
 				//ポーズを解除.
 				Time.timeScale = GlobalParam.gameSpeed;
-				//リチャージ時間を測るコルーチンを開始.
-				StartCoroutine("BurstCount");
 				//リチャージ停止.
 				StopCoroutine("BurstRechageCount");
 				//待っている回復の開始も取り消す.
@@ -1295,6 +1293,8 @@ public class GameContorooler : MonoBehaviour
 				}
 				//有効にする.
 				burstButtonObj.GetComponent<UIButton>().defaultColor = setting.ButtonActiveColor;
+				//リチャージ時間を測るコルーチンを開始.
+				StartCoroutine("BurstCount");
 
 			}
 		}

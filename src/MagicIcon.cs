@@ -16,9 +16,7 @@ public class MagicIcon : MonoBehaviour
 	//発動できるかどうかの確認
 	public void CheckMagicDo ()
 	{
-		// The cost here is truncated to an integer, while the casting check keeps the fraction, so
-		// the label can differ from the real cost.
-		int MPConst = (int)(SkillData.MagicDatas [ID, 1] * (1f - (GlobalParam.abirtyBunas [1] / 100f)));
+		float MPConst = (float)(SkillData.MagicDatas [ID, 1] * (1f - (GlobalParam.abirtyBunas [1] / 100f)));
 
 		if (MPConst < 1) {
 			MPConst = 1;
@@ -62,6 +60,7 @@ public class MagicIcon : MonoBehaviour
 			GlobalParam.magicRetyageTime [ID] = SkillData.MagicDatas [ID, 2] - nowTime;
 		}
 		retyageLabel.gameObject.SetActive (true);
+		StopCoroutine ("Retyage");
 		StartCoroutine ("Retyage");
 	}
 	//リチャージ開始

@@ -120,6 +120,7 @@ public class PetControoler : MonoBehaviour
 
 			GameObject tmpObj = Instantiate (characterControoler.setting.petSkillAttackEff, normalAttackEff.transform.position, characterControoler.setting.petSkillAttackEff.transform.rotation);
 			MulchHit mulchHit = tmpObj.AddComponent<MulchHit> ();
+			mulchHit.petFlg = true;
 			// One hit on all enemies, with target -1; the object destroys itself after its
 			// particles fade.
 			mulchHit.StartMulChiHit (characterControoler, 0.1f, 1, -1, damage, 1, false);

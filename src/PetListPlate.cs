@@ -51,12 +51,10 @@ public class PetListPlate : MonoBehaviour {
 
             if (GlobalParam.langage == 0)
             {
-                // The saved PetLevel is zero-based; this label shows it raw, while the window's
-                // level label adds 1.
-                skillNameLabel.text = "レベルアップ Lv." + PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID);
+                skillNameLabel.text = "レベルアップ Lv." + (PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID) + 1);
                 textLabel.text = "攻撃力 [ffee88]" + GlobalParam.NumChangeString(GetState.GetPetATK(PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID)));
             }else{
-                skillNameLabel.text = "Level Up Lv." + PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID);
+                skillNameLabel.text = "Level Up Lv." + (PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID) + 1);
                 textLabel.text = "ATK [ffee88]" + GlobalParam.NumChangeString(GetState.GetPetATK(PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID)));
             }
 

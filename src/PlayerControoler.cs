@@ -108,12 +108,11 @@ public class PlayerControoler : MonoBehaviour {
 		}
 		
 		if( GlobalParam.buffTime > 0 ){
-			// The rotation is taken from the prefab at tmoMagicID, which is still 0 at Start.
-			buffObj=Instantiate(setting.MagicObj[2],  gameObject.transform.position, setting.MagicObj[tmoMagicID].transform.rotation) as GameObject;
+			buffObj=Instantiate(setting.MagicObj[2],  gameObject.transform.position, setting.MagicObj[2].transform.rotation) as GameObject;
 			StartCoroutine( "BuffTimeCount");
 		}
 		if( GlobalParam.goldUpTime > 0){
-			goldUPObj=Instantiate(setting.MagicObj[3],  gameObject.transform.position, setting.MagicObj[tmoMagicID].transform.rotation) as GameObject;
+			goldUPObj=Instantiate(setting.MagicObj[3],  gameObject.transform.position, setting.MagicObj[3].transform.rotation) as GameObject;
 			StartCoroutine( "GoldTimeCount");
 		}
 		if( GlobalParam.PetBustBunasTime > 0){
@@ -386,8 +385,7 @@ public class PlayerControoler : MonoBehaviour {
 			if( GlobalParam.abirtyBunas[41] > 0 ){
 				AttackBunas=GlobalParam.abirtyBunas[2]/100  * (GlobalParam.abirtyBunas[41]/100);
 			}
-			// This uses ATK and not Dmg, so the attack buff does not raise the jump attack.
-			double Damage=ATK * (SkillData.SkillDatas[6,3]+ AttackBunas*100+ SkillData.SkillDatas[6,4]*(PlayerPrefs.GetInt("Abirty6")-1) )/100 * (1+ GlobalParam.abirtyBunas[15]/100) / etc;
+			double Damage=Dmg * (SkillData.SkillDatas[6,3]+ AttackBunas*100+ SkillData.SkillDatas[6,4]*(PlayerPrefs.GetInt("Abirty6")-1) )/100 * (1+ GlobalParam.abirtyBunas[15]/100) / etc;
 			Vector3 pos=new Vector3(0.1f,-0.29f,-0.32f);
 			GameObject obj=Instantiate(characterControoler.setting.jumpAttackEff, pos , characterControoler.setting.jumpAttackEff.transform.rotation) as GameObject;
 			// The hit object is not destroyed by MulchHit here; Destroy after 1 s removes it
@@ -831,6 +829,7 @@ public class PlayerControoler : MonoBehaviour {
 		case 4:
 			GlobalParam.PetBustBunas=(SkillData.SkillDatas[SkillData.MagicDatas[tmoMagicID ,0] ,3]+ SkillData.SkillDatas[SkillData.MagicDatas[tmoMagicID ,0] ,4]*(PlayerPrefs.GetInt("Abirty"+SkillData.MagicDatas[tmoMagicID ,0])-1))/100f;
 			GlobalParam.PetBustBunasTime=60 * ( 1+ (int)GlobalParam.abirtyBunas[33]/100f);
+			StopCoroutine( "DragonGuffTimeCount");
 			StartCoroutine( "DragonGuffTimeCount");
 			characterControoler.setting.petControoler.StartPetBurst();
 			characterControoler.setting.soundController.SoundPlay(24);

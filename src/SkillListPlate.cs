@@ -247,7 +247,7 @@ public class SkillListPlate : MonoBehaviour {
 					text = "Inflict [ffee88]x" + (1 + bunas/100f) + "[-] damage for " + (30 * (1 + GlobalParam.abirtyBunas[33] / 100)) + " seconds.[00ccff][Magic][-]";
 					break;
 				case 4:
-					text = "Get [ffee88]" + (bunas/100f) + "%[-] more gold with each attack for " + (30 * (1 + GlobalParam.abirtyBunas[33] / 100)) + " seconds.[00ccff][Magic][-]";
+					text = "Get [ffee88]x" + (bunas/100f) + "[-] gold with each attack for " + (30 * (1 + GlobalParam.abirtyBunas[33] / 100)) + " seconds.[00ccff][Magic][-]";
 					break;
 				case 5:
 					text = "For " + (60 * (1 + GlobalParam.abirtyBunas[33] / 100)) + " seconds, Mini Dragon's attack speed increases and [ffee88]x" + (1 + bunas/100f) + "[-] damage.[00ccff][Magic][-]";

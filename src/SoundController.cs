@@ -236,7 +236,7 @@ public class SoundController : MonoBehaviour
 			BGMObj.clip = BGM[bgmType];
 
 			//音量をもとに戻す
-			BGMObj.volume = defaltVolum;
+			BGMObj.volume = PlayerPrefs.GetFloat("BGMVol") / 100;
 
 			BGMObj.Play();
 			StopCoroutine("SoundUpData");

@@ -91,6 +91,9 @@ public class UnitBuilDer : MonoBehaviour
 		ShowBaseAvater();
 		nameLabel.text=unitName;
 		
+		faceNum=PlayerPrefs.GetInt("QuipedArmer0_"+ GlobalParam.playerDataIndex);
+		hearNum=PlayerPrefs.GetInt("QuipedArmer1_"+ GlobalParam.playerDataIndex);
+		hearColorNum=PlayerPrefs.GetInt("HeirColor"+ GlobalParam.playerDataIndex);
 		faceLabel.text="Face-"+PlayerPrefs.GetInt("QuipedArmer0_"+ GlobalParam.playerDataIndex);
 		
 		heirLabel.text="Hair-"+PlayerPrefs.GetInt("QuipedArmer1_"+ GlobalParam.playerDataIndex);

@@ -23,7 +23,7 @@ public class UnitDetealWindow : MonoBehaviour
 	
 	public ItemWindowControoler itemWindowControoler;
 	
-	void Start()
+	void Awake()
 	{
 		GlobalParam.playerLevelUpTime =PlayerPrefs.GetInt("playerLevelUpTime");
 		if (GlobalParam.langage==0)

@@ -114,4 +114,65 @@ public class BattleTests
 		Assert.Equal(0, GlobalParam.tapCount);
 		Assert.Equal("10", PlayerPrefs.GetString("GiftMissonProgress0"));
 	}
+
+	// 生きている敵の HP の合計
+	static double EnemyHP()
+	{
+		double hp = 0;
+		foreach (EnemyControoler e in Play.Setting.enemyControoler)
+			if (e != null && !e.deadFlg) hp += e.HP;
+		return hp;
+	}
+
+	// 40 回目のタップの雷撃が与えた傷
+	static double Lightning()
+	{
+		for (int i = 0; i < 39; i++)
+		{
+			Play.Run("tap");
+			Play.Wait(0.1f);
+		}
+		double hp = EnemyHP();
+		Play.Run("tap");
+		Play.Wait(1);
+		return hp - EnemyHP();
+	}
+
+	// 雷撃にも強化 (x2) が効く
+	[Fact]
+	public void PowerUpDoublesTheLightning()
+	{
+		Play.Dungeon(() => {
+			PlayerPrefs.SetInt("ClearDansion", 30);
+			PlayerPrefs.SetInt("Abirty3", 1);
+			PlayerPrefs.SetInt("Abirty6", 1);
+			PlayerPrefs.SetFloat("NowMP", 30f);
+			PlayerPrefs.SetInt("EnemyAttackFlg", 1);
+		});
+		Random.InitState(1);
+		double plain = Lightning();
+		Assert.True(plain > 0);
+		Play.Click("MagicButton");
+		Play.Wait(0.3f);
+		Play.Click("MagicIcon2");
+		Play.Wait(2);
+		Assert.Equal(2 * plain, Lightning(), 6);
+	}
+
+	// 6 回目ごとの全体攻撃もペットのもの: プレイヤーの一撃必殺 (能力 31) は効かない
+	[Fact]
+	public void PetSkillAttackIsNotThePlayers()
+	{
+		Play.Dungeon(() => {
+			PlayerPrefs.SetInt("ClearDansion", 30);
+			PlayerPrefs.SetInt("GiftMissonProgress8", 9);
+			PlayerPrefs.SetInt("PlayerSkill0", 1);
+			PlayerPrefs.SetInt("MasterAbrtyiNum31", 10000);
+			PlayerPrefs.SetInt("EnemyAttackFlg", 1);
+		});
+		int kills = Kills;
+		Play.Wait(14);
+		Assert.NotNull(Game.Find("PetSkillAttackEff(Clone)"));
+		Assert.Equal(kills, Kills);
+	}
 }

@@ -31,6 +31,7 @@ public class BossTests
 		Play.Wait(1.5f);
 		Assert.True(GlobalParam.bossFlg);
 		Assert.True(Boss.stanbyFlg);
+		Assert.Equal(MonsterData.MonstarNameEN[Boss.enemyID] + "  " + GlobalParam.NumChangeString(Boss.MaxHP), Play.Get<UILabel>("BossHPBarLabel").text);
 		Play.Run("tap");
 		Play.Wait(0.5f);
 		Assert.Equal(GlobalParam.STEP.GAMECLEAR, GlobalParam.nowStep);
@@ -155,5 +156,26 @@ public class BossTests
 		Assert.True(GlobalParam.haveGold > 0);
 		Play.Wait(0.5f);
 		Assert.Equal("STAGE 31", Play.Get<UILabel>("StageLabel").text);
+	}
+
+	// ゴールドラッシュ (Lv 1 で +100%) はボスの金貨も倍にする
+	[Fact]
+	public void GoldRushDoublesTheBossGold()
+	{
+		AtBossButton(50, () => {
+			PlayerPrefs.SetInt("Abirty4", 1);
+			PlayerPrefs.SetFloat("NowMP", 20f);
+		});
+		Play.Click("MagicButton");
+		Play.Wait(0.3f);
+		Play.Click("MagicIcon3");
+		Play.Click("BossBattleButton");
+		Play.Wait(1.5f);
+		double gold = System.Math.Floor(GetState.GetDefaltGetSoul(Boss.MaxHP, 1) * 3 * 2);
+		Play.Run("tap");
+		var coins = new System.Collections.Generic.List<double>();
+		foreach (GameObject go in Host.SceneObjects())
+			if (go.activeInHierarchy && go.GetComponent<GetGold>() != null) coins.Add(go.GetComponent<GetGold>().gertGold);
+		Assert.Contains(gold, coins);
 	}
 }

@@ -6,13 +6,13 @@ using Xunit;
 public class MagicTests
 {
 	// 魔法 0-4 (スキル 1-5) を覚え、MP は満タン: 12 + 18 + 24 + 18 + 30
-	static void Learned(float mp = 102f, int boss = -1)
+	static void Learned(float mp = 102f, System.Action more = null)
 	{
 		Play.Dungeon(() => {
-			PlayerPrefs.SetInt("PreClearMissonID", boss);
 			for (int skill = 1; skill <= 5; skill++) PlayerPrefs.SetInt("Abirty" + skill, 1);
 			PlayerPrefs.SetFloat("NowMP", mp);
 			PlayerPrefs.SetInt("EnemyAttackFlg", 1);
+			if (more != null) more();
 		});
 	}
 
@@ -53,8 +53,12 @@ public class MagicTests
 		Assert.InRange(GlobalParam.buffTime, 25f, 30f);
 		Assert.True(GlobalParam.AttackGoldBunas > 0);
 		Assert.True(GlobalParam.PetBustBunas > 0);
-		// 30 秒で炎のリチャージが終わる
-		Play.Wait(27);
+		// リチャージは 1 秒に 1 ずつ (唱えるたびの描き直しで速くならない)、尽きると炎がまた唱えられる
+		float left = GlobalParam.magicRetyageTime[0];
+		Play.Wait(10);
+		Assert.InRange(left - GlobalParam.magicRetyageTime[0], 9.5f, 10.5f);
+		Assert.False(Ready(0));
+		Play.Wait(left - 9.5f);
 		Assert.True(Ready(0));
 		Assert.False(Ready(4));
 		Assert.False(PlayerPrefs.HasKey("MagicRetyageTime0"));
@@ -80,5 +84,33 @@ public class MagicTests
 		PlayerPrefs.SetString("MPRechageTime", DateTime.Now.AddHours(-5).Ticks.ToString());
 		Play.Wait(3.5f);
 		Assert.Equal(102f, GlobalParam.nowMP);
+	}
+
+	// 値段は端数まで: 15% 引き (ペットの Lv 850) の炎は 8.5 で、MP 8.2 では唱えられない
+	[Fact]
+	public void CostKeepsItsFraction()
+	{
+		Learned(8.2f, () => PlayerPrefs.SetInt("PetLevel0", 849));
+		Play.Click("MagicButton");
+		Play.Wait(0.3f);
+		Assert.Equal("MP:8.5", Play.Get<UILabel>("MagicIcon0/MPCost").text);
+		Assert.False(Ready(0));
+	}
+
+	// ドラゴンバーストの時間 (能力 33 が 60 で 96 秒) はリチャージ (90 秒) より長い: 唱え直しても 1 秒に 1 ずつ減る
+	[Fact]
+	public void DragonBurstCastAgainCountsOncePerSecond()
+	{
+		Learned(102f, () => PlayerPrefs.SetInt("PlayerSkill4", 6));
+		Play.Click("MagicButton");
+		Play.Wait(0.3f);
+		Play.Click("MagicIcon4");
+		Play.Wait(91);
+		Assert.True(GlobalParam.PetBustBunasTime > 0);
+		Play.Click("MagicIcon4");
+		Play.Wait(1);
+		float left = GlobalParam.PetBustBunasTime;
+		Play.Wait(10);
+		Assert.Equal(left - 10, GlobalParam.PetBustBunasTime);
 	}
 }

@@ -15,6 +15,7 @@ public class PetWindowTests
 		Play.Click("MenuOpenButton");
 		Play.Click("PetButton");
 		Assert.Equal("24", Play.Get<UILabel>("PetLevelLabel").text);
+		Assert.Equal("Level Up Lv.24", Play.Get<UILabel>("petLevelUPSkillPlate/SkillName").text);
 		Assert.NotNull(Game.Find("PetPlate0"));
 		Assert.Equal("Unlock\nLv. 25", Play.Get<UILabel>("PetPlate0/Unlock").text);
 		double price = double.Parse(Play.Get<UILabel>("petLevelUPSkillPlate/GoldObj/NeedGold").text);

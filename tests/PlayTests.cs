@@ -166,6 +166,12 @@ public class PlayTests
 		Assert.Equal("button BurstButton is disabled", Play.Run("click BurstButton"));
 		Play.Wait(20.5f);
 		Assert.Equal(1f, GlobalParam.burstTime);
+		// 00:01 で押すとすぐ尽き、また 20 秒ごとに回復する
+		Play.Click("BurstButton");
+		Assert.Equal("Boost\n00:00", Play.Get<UILabel>("BurstButtonLabel").text);
+		Assert.Equal("button BurstButton is disabled", Play.Run("click BurstButton"));
+		Play.Wait(20.5f);
+		Assert.Equal(1f, GlobalParam.burstTime);
 		Play.Wait(20f);
 		Assert.Equal(2f, GlobalParam.burstTime);
 		Play.Click("BurstButton");

@@ -21,6 +21,7 @@ public class PrestageTests
 			PlayerPrefs.SetString("HaveGold", "5000");
 			PlayerPrefs.SetString("HaveGem", "7");
 			PlayerPrefs.SetInt("HaveTorejyar", 1);
+			PlayerPrefs.SetInt("QuipedArmer0_0", 3);
 		});
 		GlobalParam.langage = 1;
 		Play.Click("MenuOpenButton");
@@ -60,6 +61,9 @@ public class PrestageTests
 
 		Assert.NotNull(Game.Find("CharaChangeWindow"));
 		Play.Click("CharaChangeYesButton");
+		// 見た目は保存した顔の次から選ぶ
+		Play.Click("FaceNextButton");
+		Assert.Equal(4, PlayerPrefs.GetInt("QuipedArmer0_0"));
 		Play.Click("OKButton");
 		Play.Click("YesButton");
 		Play.Wait(2.5f);

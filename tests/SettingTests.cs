@@ -87,4 +87,20 @@ public class SettingTests
 		Play.Click("SettingButton");
 		Assert.Null(Game.Find("SettingWindow"));
 	}
+
+	// 設定で変えた音楽の音量は曲が替わっても残る (ボス戦の曲)
+	[Fact]
+	public void MusicVolumeStaysWhenTheMusicChanges()
+	{
+		Play.Dungeon(() => {
+			PlayerPrefs.SetInt("PreClearMissonID", 0);
+			PlayerPrefs.SetFloat("BGMVol", 100);
+		});
+		Play.Click("SettingButton");
+		Play.Click("BGMVolMinusButton");
+		Play.Click("CloseSettingButton");
+		Play.Click("BossBattleButton");
+		Play.Wait(3);
+		Assert.Equal(0.9f, Play.Setting.soundController.BGMObj.volume, 4);
+	}
 }

@@ -11,13 +11,15 @@ public class UnitWindowTests
 		Play.Click("UnitButton");
 	}
 
-	// x10 でレベルアップ: 札の値段だけゴールドが減り、閉じると札の言った分だけ攻撃力が上がる
+	// 保存した x10 でレベルアップ: 札の値段だけゴールドが減り、閉じると札の言った分だけ攻撃力が上がる
 	[Fact]
 	public void LevelUpSpendsGoldAndRaisesAtkAsThePlateSaid()
 	{
-		Play.Dungeon(() => PlayerPrefs.SetString("HaveGold", "100000"));
+		Play.Dungeon(() => {
+			PlayerPrefs.SetString("HaveGold", "100000");
+			PlayerPrefs.SetInt("playerLevelUpTime", 10);
+		});
 		OpenUnitWindow();
-		Play.Click("BuyCountButton");
 		Assert.Equal("Buy x10", Play.Get<UILabel>("BuyCountLabel").text);
 		Assert.Equal("Level Up x10", Play.Get<UILabel>("LevelUpPlate/BuyText").text);
 		double price = double.Parse(Play.Get<UILabel>("LevelUpPlate/NeedGold").text);
