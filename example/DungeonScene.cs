@@ -741,7 +741,7 @@ public static class DungeonScene
 		ip.levelLabel = B.Label("Level", itemPlate);
 		ip.textLabel = B.Label("Text", itemPlate);
 		ip.equipLabel = B.Label("Equip", itemPlate);
-		ip.button = B.Button("EquipButton", itemPlate, ip, "EquipButton", "Equip");
+		B.Button("EquipButton", itemPlate, ip, "EquipButton", "Equip");
 		itemPlate.AddComponent<PlateName>().prefix = "ItemPlate";
 
 		weaponPlate = B.Prefab("WeaponPlate");

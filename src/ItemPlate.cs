@@ -15,7 +15,6 @@ public class ItemPlate : MonoBehaviour {
 	public UILabel levelLabel;
 	public UILabel textLabel;
 	public UILabel equipLabel;
-	public UIButton button;
 
 	//装備箇所(2-5)
 	private int Slot(){

@@ -2,9 +2,9 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// The fairy's bonus. A caught fairy gives gold at once, or this window offers one of three rewards
-/// for watching a video: the damage boost, the auto counter or a bigger gold sum. The component sits
-/// on the offer window itself.
+/// The fairy's bonus. A caught fairy gives gold at once, or this window offers one of two rewards
+/// for watching a video: the damage boost or the auto counter. The component sits on the offer
+/// window itself.
 /// </summary>
 public class YouseiWindow : MonoBehaviour {
 
@@ -17,7 +17,7 @@ public class YouseiWindow : MonoBehaviour {
 	//報酬の説明ラベル
 	public UILabel textLabel;
 
-	//提示中の報酬 0:ダメージブースト 1:オートカウンター 2:ゴールド
+	//提示中の報酬 0:ダメージブースト 1:オートカウンター
 	private int bunasType;
 
 	//通常ボーナスのゴールド
@@ -44,7 +44,7 @@ public class YouseiWindow : MonoBehaviour {
 		//妖精を捕まえた数
 		CountMission();
 		setting.soundController.SoundPlay(1);
-		bunasType = UnityEngine.Random.Range(0, 3);
+		bunasType = UnityEngine.Random.Range(0, 2);
 		switch (bunasType) {
 		case 0:
 			if (GlobalParam.langage == 0) {
@@ -58,13 +58,6 @@ public class YouseiWindow : MonoBehaviour {
 				textLabel.text = "動画を見ると\n" + GlobalParam.autoCounterTime + "分間 自動でカウンター攻撃を行います";
 			} else {
 				textLabel.text = "Watch a video to get\nauto counter for " + GlobalParam.autoCounterTime + " minutes";
-			}
-			break;
-		default:
-			if (GlobalParam.langage == 0) {
-				textLabel.text = "動画を見ると\nゴールド " + GlobalParam.NumChangeString(NormalGold() * 5) + " を獲得できます";
-			} else {
-				textLabel.text = "Watch a video to get\n" + GlobalParam.NumChangeString(NormalGold() * 5) + " Gold";
 			}
 			break;
 		}
@@ -89,15 +82,6 @@ public class YouseiWindow : MonoBehaviour {
 				temp = GlobalParam.autoCounterTime + "分間 オートカウンター";
 			} else {
 				temp = "Auto counter for " + GlobalParam.autoCounterTime + " min.";
-			}
-			break;
-		default://ゴールド
-			double gold = NormalGold() * 5;
-			AddGold(gold);
-			if (GlobalParam.langage == 0) {
-				temp = "ゴールド " + GlobalParam.NumChangeString(gold) + " 獲得";
-			} else {
-				temp = "Receive " + GlobalParam.NumChangeString(gold) + " Gold";
 			}
 			break;
 		}

@@ -71,16 +71,12 @@ public static class GoogleMobileAd {
 
 // バナー: ADController から SendMessage で呼ばれる (同じオブジェクトに置く)
 public class AdMobBanner : MonoBehaviour {
-	public bool shown;
-
 	public void ShowBanner ()
 	{
-		shown = true;
 	}
 
 	public void HideBanner ()
 	{
-		shown = false;
 	}
 
 	// バナーが端まで動き終えたか: ここでは常に終えている

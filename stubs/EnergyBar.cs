@@ -6,13 +6,10 @@ public class EnergyBar : MonoBehaviour {
 }
 
 namespace EnergyBarToolkit {
-	// 追いかける対象を覚えるだけ (画面上の位置合わせはしない)
+	// 画面上の位置合わせはしない
 	public class EnergyBarFollowObject : MonoBehaviour {
-		public GameObject followObject;
-
 		public void UpdateFollowObjectWorldSpace (GameObject target)
 		{
-			followObject = target;
 		}
 	}
 }

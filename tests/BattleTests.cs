@@ -115,15 +115,6 @@ public class BattleTests
 		Assert.Equal("10", PlayerPrefs.GetString("GiftMissonProgress0"));
 	}
 
-	// 生きている敵の HP の合計
-	static double EnemyHP()
-	{
-		double hp = 0;
-		foreach (EnemyControoler e in Play.Setting.enemyControoler)
-			if (e != null && !e.deadFlg) hp += e.HP;
-		return hp;
-	}
-
 	// 40 回目のタップの雷撃が与えた傷
 	static double Lightning()
 	{
@@ -132,10 +123,10 @@ public class BattleTests
 			Play.Run("tap");
 			Play.Wait(0.1f);
 		}
-		double hp = EnemyHP();
+		double hp = PlayTests.EnemyHP();
 		Play.Run("tap");
 		Play.Wait(1);
-		return hp - EnemyHP();
+		return hp - PlayTests.EnemyHP();
 	}
 
 	// 雷撃にも強化 (x2) が効く

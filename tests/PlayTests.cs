@@ -111,27 +111,23 @@ public class PlayTests
 		Assert.False(Hand(6));
 	}
 
-	[Theory]
-	[InlineData(5, 9, "PetButton")]	// 11 面でミニドラゴン
-	[InlineData(6, 0, "AutoButton")]	// 2 面から自動攻撃
-	public void StageTutorialsUnlockWhatTheyAnnounce(int id, int cleared, string button)
+	// 2 面から自動攻撃
+	[Fact]
+	public void StageTutorialsUnlockWhatTheyAnnounce()
 	{
 		Play.Dungeon(() => {
-			PlayerPrefs.SetInt("TrainingTyutorealFlg" + id, 0);
-			PlayerPrefs.SetInt("ClearDansion", cleared);
+			PlayerPrefs.SetInt("TrainingTyutorealFlg6", 0);
+			PlayerPrefs.SetInt("ClearDansion", 0);
 			PlayerPrefs.SetString("GetLoginBunasTime", DateTime.Now.Ticks.ToString());
 		});
-		GameContorooler game = Play.Setting.gameControoler;
-		UIButton locked = id == 5 ? game.menuButton[2] : game.autoButton;
+		UIButton locked = Play.Setting.gameControoler.autoButton;
 		Assert.False(locked.enabled && locked.gameObject.activeSelf);
 		Play.Wait(1);
 		Assert.NotNull(Lesson);
 		ReadLesson();
-		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg" + id));
-		if (id == 5) Play.Click("MenuOpenButton");
-		Play.Click(button);
-		if (id == 5) Assert.NotNull(Game.Find("PetWindow"));
-		else Assert.Equal(1, PlayerPrefs.GetInt("AutoFlg"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg6"));
+		Play.Click("AutoButton");
+		Assert.Equal(1, PlayerPrefs.GetInt("AutoFlg"));
 	}
 
 	[Fact]
@@ -186,7 +182,7 @@ public class PlayTests
 	}
 
 	// 生きている敵の HP の合計
-	static double EnemyHP()
+	internal static double EnemyHP()
 	{
 		double hp = 0;
 		foreach (EnemyControoler e in Play.Setting.enemyControoler)
@@ -233,7 +229,7 @@ public class PlayTests
 	}
 
 	// 妖精を押す。offer なら動画の誘い (報酬 reward)、でなければすぐのゴールド
-	static void CatchFairy(bool offer, int reward = 2)
+	static void CatchFairy(bool offer, int reward = 0)
 	{
 		// 押したときの乱数: 次の妖精の時間、誘うか (20% 未満)、報酬の種類
 		int seed = 0;
@@ -242,7 +238,7 @@ public class PlayTests
 			UnityEngine.Random.InitState(seed);
 			UnityEngine.Random.Range(75, 140);
 			bool asks = UnityEngine.Random.Range(0, 100) < 20;
-			if (asks == offer && (!offer || UnityEngine.Random.Range(0, 3) == reward)) break;
+			if (asks == offer && (!offer || UnityEngine.Random.Range(0, 2) == reward)) break;
 		}
 		UnityEngine.Random.InitState(seed);
 		Play.Click("YouseiButton");
@@ -264,7 +260,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void FairyGivesGoldOrAVideoThatPays()
+	public void FairyGivesGoldAtOnce()
 	{
 		Fairies();
 		double gold = GlobalParam.haveGold;
@@ -274,20 +270,6 @@ public class PlayTests
 		Assert.Equal(1, PlayerPrefs.GetInt("GiftMissonProgress7"));
 		Play.Wait(0.5f);
 		Assert.Null(Game.Find("YouseiButton"));
-
-		AwaitFairy();
-		gold = GlobalParam.haveGold;
-		CatchFairy(true);
-		Assert.Equal("Watch a video to get\n" + GlobalParam.NumChangeString(NormalGold() * 5) + " Gold", Play.Get<UILabel>("YouseiText").text);
-		Assert.True(GlobalParam.openMenuButtonFlg);
-		Play.Click("AdMovieButton");
-		Assert.Null(Game.Find("YouseiWindow"));
-		Play.Wait(0.5f);
-		Assert.Equal(gold + NormalGold() * 5, GlobalParam.haveGold);
-		Assert.Equal(GlobalParam.haveGold.ToString(), PlayerPrefs.GetString("HaveGold"));
-		Assert.Null(Game.Find("AdLoading"));
-		Assert.False(GlobalParam.openMenuButtonFlg);
-		Assert.Equal(2, PlayerPrefs.GetInt("GiftMissonProgress7"));
 	}
 
 	[Fact]

@@ -13,7 +13,6 @@ namespace UnityEngine
 		readonly Transform tr;
 		string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{

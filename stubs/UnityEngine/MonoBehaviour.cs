@@ -18,7 +18,6 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke(string methodName) { Host.CancelInvokes(this, methodName); }
-		public void CancelInvoke() { Host.CancelInvokes(this, null); }
 
 		// 名前で始めたものだけ StopCoroutine(名前) で止まる
 		public Coroutine StartCoroutine(string methodName)

@@ -44,8 +44,6 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other == null ? destroyed : ReferenceEquals(this, other); }
 		public override int GetHashCode() { return id; }
 
-		public static Object Instantiate(Object original) { return Copy(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -148,7 +146,7 @@ namespace UnityEngine
 				CopyDeclared(t, src, dst, map);
 		}
 
-		// 代役の型は全部のフィールド、ゲームの型は公開フィールドと [SerializeField]
+		// 代役の型は全部のフィールド、ゲームの型は公開フィールド
 		static void CopyDeclared(System.Type t, object src, object dst, Dictionary<object, object> map)
 		{
 			bool all = t.Assembly == stubs;
@@ -156,7 +154,7 @@ namespace UnityEngine
 			{
 				if (f.IsInitOnly || f.IsDefined(typeof(System.NonSerializedAttribute), false)) continue;
 				if (typeof(System.Delegate).IsAssignableFrom(f.FieldType)) continue;
-				if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+				if (!all && !f.IsPublic) continue;
 				f.SetValue(dst, Remap(f.GetValue(src), map));
 			}
 		}

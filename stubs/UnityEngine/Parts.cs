@@ -73,7 +73,6 @@ namespace UnityEngine
 		public string state;
 
 		public void Play(string stateName) { state = stateName; }
-		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
 		public void SetBool(string name, bool value) { }
@@ -88,12 +87,6 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 
-		public Material() { }
-		public Material(Material source)
-		{
-			color = source.color;
-			name = source.name;
-		}
 	}
 
 	public class SkinnedMeshRenderer : Component

@@ -58,12 +58,6 @@ namespace UnityEngine
 			if (Values.Remove(key)) dirty = true;
 		}
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			dirty = true;
-		}
-
 		// 1 行に 1 つ: 型(i/f/s) タブ キー タブ 値
 		public static void Save()
 		{

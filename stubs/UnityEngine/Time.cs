@@ -10,7 +10,6 @@ namespace UnityEngine
 
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float time { get { return (float)now; } }
 		public static float timeScale { get; set; } = 1f;
 
 		internal static void Reset()
@@ -41,8 +40,6 @@ namespace UnityEngine
 			tapQueued = true;
 			mousePosition = screenPos;
 		}
-
-		public static void PressKey(KeyCode key) { keysQueued.Add(key); }
 
 		internal static void BeginFrame()
 		{
