@@ -94,10 +94,10 @@ public class UnitBuilDer : MonoBehaviour
 		faceNum=PlayerPrefs.GetInt("QuipedArmer0_"+ GlobalParam.playerDataIndex);
 		hearNum=PlayerPrefs.GetInt("QuipedArmer1_"+ GlobalParam.playerDataIndex);
 		hearColorNum=PlayerPrefs.GetInt("HeirColor"+ GlobalParam.playerDataIndex);
-		faceLabel.text="Face-"+PlayerPrefs.GetInt("QuipedArmer0_"+ GlobalParam.playerDataIndex);
+		faceLabel.text="Face-"+faceNum;
 		
-		heirLabel.text="Hair-"+PlayerPrefs.GetInt("QuipedArmer1_"+ GlobalParam.playerDataIndex);
-		heirColorLabel.text="Hair Color-"+PlayerPrefs.GetInt("HeirColor"+ GlobalParam.playerDataIndex);
+		heirLabel.text="Hair-"+hearNum;
+		heirColorLabel.text="Hair Color-"+hearColorNum;
 		
 		// Setting WindowOpenFlg makes every customise, camera and OK handler ignore input until
 		// CharaChangeYesButton clears it.
