@@ -41,6 +41,7 @@ public class CharacterControoler : MonoBehaviour
                 }
                 bool flag = false;
                 double num = atk;
+                int effect = effectID;
                 flag = BattleFanction.CheckCritical(petFlg);
                 if (flag)
                 {
@@ -66,7 +67,7 @@ public class CharacterControoler : MonoBehaviour
                 if (GlobalParam.abirtyBunas[31] > 0.0 && !petFlg && UnityEngine.Random.Range(0, 10000) < GlobalParam.abirtyBunas[31] && !GlobalParam.bossFlg)
                 {
                     num = setting.enemyControoler[i].MaxHP;
-                    effectID = 2;
+                    effect = 2;
                 }
                 // While PrestageBunasNum is positive every area hit does at least a quarter of
                 // MaxHP, so four hits always kill.
@@ -76,7 +77,7 @@ public class CharacterControoler : MonoBehaviour
                 }
                 // The effect is shown before SetDamage so the target's position is read while it
                 // is still present.
-                setting.battleView.ShowDamageEffect(i, effectID, num, subEffID, flag);
+                setting.battleView.ShowDamageEffect(i, effect, num, subEffID, flag);
                 setting.enemyControoler[i].SetDamage(num);
             }
         }

@@ -315,6 +315,11 @@ public class EnemyControoler : MonoBehaviour {
 		stanbyFlg = false;
 		deadFlg = true;
 		CancelInvoke("DoAttackInpact");
+		// 途中の攻撃の予告、自動カウンター、チュートリアルも取り消す
+		CancelInvoke("ShowAttackEff");
+		CancelInvoke("AutoCounter");
+		CancelInvoke("CounterTyutoreal");
+		if(AttackMotionFlg) ResetFlg();
 		avatar.Play("Die");
 
 		Invoke("DestroyObj",1.5f);

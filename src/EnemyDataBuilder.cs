@@ -276,6 +276,7 @@ public class GetGold : MonoBehaviour {
 		// Gold is credited only when the delayed call fires, so if the coin is destroyed earlier
 		// the gold is never added.
 		GlobalParam.haveGold += gertGold;
+		Destroy(gameObject);
 	}
 
 

@@ -322,8 +322,8 @@ public class GameContorooler : MonoBehaviour
 			burstButtonObj.defaultColor = setting.ButtonDisEnableColor;
 			//ラベル色を使用不可に変更.
 			burstButtonObj.GetComponentInChildren<UILabel>().color = setting.ButtonDisEnableColor;
-			//ラベル色を使用不可に変更.
-			burstButtonObj.GetComponent<UIButton>().defaultColor = setting.ButtonEnableColor;
+			//ボタン色を使用不可に変更.
+			burstButtonObj.GetComponent<UIButton>().defaultColor = setting.ButtonDisEnableColor;
 		}
 	}
 	//回復を開始.
@@ -1337,8 +1337,8 @@ public class GameContorooler : MonoBehaviour
 					//文字を更新
 					BurstButtonLabel.text = "Boost" + "\n" + ((int)GlobalParam.burstTime / 60).ToString("D2") + ":" + ((int)GlobalParam.burstTime % 60).ToString("D2");
 				}
-				//有効にする.
-				burstButtonObj.GetComponent<UIButton>().defaultColor = setting.ButtonEnableColor;
+				//回復するまで使用不可の色.
+				burstButtonObj.GetComponent<UIButton>().defaultColor = setting.ButtonDisEnableColor;
 			}else{
 				//言語別にセット.
 				if (GlobalParam.langage == 0) {

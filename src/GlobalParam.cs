@@ -231,10 +231,8 @@ public class GlobalParam : MonoBehaviour {
     public static float getAvarageNum(float min, float addNum, int level)
     {
         // Sum of an arithmetic series: level terms starting at min and rising by addNum. Example:
-        // min 10, addNum 5, level 3 gives (10 + 5*2) / 2 * 3 = 30, which is 10 + 15 + 20 minus
-        // nothing. Note the series includes the first term, so results for level 2 and up count
-        // level terms.
-        float num = (min + addNum * (level - 1)) / 2f * level;
+        // min 10, addNum 5, level 3 gives (10 + 10 + 5*2) / 2 * 3 = 45, which is 10 + 15 + 20.
+        float num = (min + min + addNum * (level - 1)) / 2f * level;
         // Level 1 is forced to 0, so the first level contributes no accumulated total; levels 0 or
         // below fall through the formula unchanged and can give zero or negative values.
         if (level == 1)

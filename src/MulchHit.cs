@@ -44,7 +44,7 @@ public class MulchHit : MonoBehaviour
 	{
 		while (true) {
 			if (hitCount < maxHitCount) {
-				if (NowEnemyOnlyFlg) {	
+				if (NowEnemyOnlyFlg && tmpTarget == -1) {	
 					for (int i = 0; i < characterControoler.setting.enemyControoler.GetLength (0); i++) {
 						if (EnemyControoler [i] == characterControoler.setting.enemyControoler [i]) {
 							characterControoler.DoAttack (i, damage, effectID, subEff, petFlg);

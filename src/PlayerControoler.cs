@@ -771,14 +771,15 @@ public class PlayerControoler : MonoBehaviour {
 		Vector3 pos;
 		switch( tmoMagicID ){
 		case 0 :
-			// Targets the ready enemy with the most HP; if none has positive HP, index 0 is used.
+			// Targets the ready enemy with the most HP; if none has positive HP, index 0 is used,
+			// and with slot 0 empty the spell lands where the player stands.
 			for( int i=0;  i < characterControoler.setting.enemyControoler.GetLength(0);i++){
 				if( characterControoler.setting.enemyControoler[i] !=null  && characterControoler.setting.enemyControoler[i].stanbyFlg && hp < characterControoler.setting.enemyControoler[i].HP ){
 					num=i;
 					hp = characterControoler.setting.enemyControoler[i].HP;
 				}
 			}
-			pos=characterControoler.setting.enemyControoler[num].centerPos;
+			pos=characterControoler.setting.enemyControoler[num] !=null ? characterControoler.setting.enemyControoler[num].centerPos : gameObject.transform.position;
 			break;
 		case 1 :
 				pos=new Vector3(0.8f, 0, 4.5f);

@@ -18,11 +18,12 @@ public class ShearButtonScript : MonoBehaviour {
 		}
 	}
 	public IEnumerator Share () {
-		// The file is written during rendering, so this waits for the end of the frame before
-		// reading it. It is read back from persistentDataPath.
+		// The file is written after rendering, maybe some frames later, so the old one is removed
+		// and this waits until the new one is there. It is read back from persistentDataPath.
+		File.Delete(imagePath);
 		Application.CaptureScreenshot("image.png");
 		
-		yield return new WaitForEndOfFrame();
+		while (!File.Exists(imagePath)) yield return new WaitForEndOfFrame();
 		string str = string.Empty;
 		if(GlobalParam.langage == 0)
 		{

@@ -32,10 +32,9 @@ public class SoundController : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
-        // Saved volumes are on a 0..100 scale; a stored 80 becomes 0.8. An unset key reads as 0,
-        // giving silence.
-        defaltVolum = PlayerPrefs.GetFloat("BGMVol") / 100;
-        defaltSEVolum = PlayerPrefs.GetFloat("SEVol") / 100;
+        // Saved volumes are on a 0..100 scale; a stored 80 becomes 0.8. An unset key reads as 100.
+        defaltVolum = PlayerPrefs.GetFloat("BGMVol", 100) / 100;
+        defaltSEVolum = PlayerPrefs.GetFloat("SEVol", 100) / 100;
 
 		// The music object is reused if one already exists, so music continues across scenes
 		// instead of being duplicated.
@@ -196,14 +195,16 @@ public class SoundController : MonoBehaviour
 	/// </summary>
 	public void BGMController(bool swich)
 	{
-		// Stopping fades only while SoundUpData is running; CallBGMStop starts it.
+		// Playing again ends a fade and gives back the saved volume; stopping fades through CallBGMStop.
 		if (swich)
 		{//再生
+				bgmStopFlg = false;
+				BGMObj.volume = PlayerPrefs.GetFloat("BGMVol", 100) / 100;
 				BGMObj.Play();
 		}
 		else
 		{//停止//フェードを入れてから止める
-				bgmStopFlg = true;
+				CallBGMStop();
 		}
 	}
 
@@ -236,7 +237,7 @@ public class SoundController : MonoBehaviour
 			BGMObj.clip = BGM[bgmType];
 
 			//音量をもとに戻す
-			BGMObj.volume = PlayerPrefs.GetFloat("BGMVol") / 100;
+			BGMObj.volume = PlayerPrefs.GetFloat("BGMVol", 100) / 100;
 
 			BGMObj.Play();
 			StopCoroutine("SoundUpData");

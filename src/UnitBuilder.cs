@@ -72,6 +72,7 @@ public class UnitBuilDer : MonoBehaviour
 			sexChangeButton[0].SetActive(false);
 			sexChangeButton[1].SetActive(true);
 			
+			GlobalParam.playerSex=0;
 			PlayerPrefs.SetInt("playerSex"+ GlobalParam.playerDataIndex , 0);
 			if (GlobalParam.langage==0)
 			{

@@ -21,7 +21,7 @@ public class WeaponSkillIcon : MonoBehaviour {
 		else
 		{
 			this.unlockLavel.gameObject.SetActive(true);
-			unlockLavel.text = "Lv.\n" + PlayerPrefs.GetInt("WeapnLevel"+GlobalParam.playerDataIndex);
+			unlockLavel.text = "Lv.\n" + ItemData.WeaponSkillDatas[skillID , 3];
 			icon.color = weaponWindow.setting.ButtonDisEnableColor;
 		}
 

@@ -86,6 +86,20 @@ public class MagicTests
 		Assert.Equal(102f, GlobalParam.nowMP);
 	}
 
+	// ボスが立つ前の炎は狙う敵がいなくても唱えられる
+	[Fact]
+	public void FireBeforeTheBossStandsStillGoesOff()
+	{
+		Learned(102f, () => PlayerPrefs.SetInt("PreClearMissonID", 0));
+		Play.Click("MagicButton");
+		Play.Wait(0.3f);
+		Play.Click("BossBattleButton");
+		Play.Click("MagicIcon0");
+		Play.Wait(1);
+		Assert.Equal(92f, GlobalParam.nowMP);
+		Assert.False(Ready(0));
+	}
+
 	// 値段は端数まで: 15% 引き (ペットの Lv 850) の炎は 8.5 で、MP 8.2 では唱えられない
 	[Fact]
 	public void CostKeepsItsFraction()

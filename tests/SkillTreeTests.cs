@@ -13,7 +13,10 @@ public class SkillTreeTests
 	[Fact]
 	public void UnlocksANodeWithSkillPoints()
 	{
-		Play.Dungeon(() => PlayerPrefs.SetInt("PlayerSkillPoint", 3));
+		Play.Dungeon(() => {
+			PlayerPrefs.SetInt("PlayerSkillPoint", 3);
+			PlayerPrefs.SetInt("PlayerSkill5", 3);
+		});
 		GlobalParam.langage = 1;
 		Play.Click("MenuOpenButton");
 		Play.Click("PlayerSkillButton");
@@ -37,6 +40,10 @@ public class SkillTreeTests
 
 		Play.Click("CloseSkillDetealButton");
 		Assert.Equal("1/5", Play.Get<UILabel>("PlayerSkillIcon0/Level").text);
+		// 節 5 は 20 + (20 + 30 + 40): Lv.3 で 110%
+		OpenNode(5);
+		Assert.Contains("110%", Play.Get<UILabel>("SkillText").text);
+		Play.Click("CloseSkillDetealButton");
 		Play.Click("ClosePlayerSkillButton");
 		Assert.Null(Game.Find("PlayerSkillWindow"));
 	}

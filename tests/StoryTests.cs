@@ -41,6 +41,8 @@ public class StoryTests
 		Play.Wait(3.5f);
 		Assert.Equal("UnitBuildSean", Application.loadedLevelName);
 		Assert.True(Play.Shows("Strider"));
+		// 音量をまだ保存していない最初の起動でも効果音は鳴る
+		Assert.Equal(1f, Play.Get<SoundController>("SoundController").audio.volume);
 	}
 
 	[Fact]
