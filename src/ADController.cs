@@ -78,7 +78,7 @@ public class ADController : MonoBehaviour {
 			setting.adLoadObj[1].SetActive(true);
 	}
 
-	private void GetAdReword(string str,int num){
+	private void GetAdReword(string rewardType,int rewardAmount){
 		// Each of these callbacks looks up the object tagged "Setting", so that object has to
 		// exist when the callback fires.
 		SettingManerger setting = GameObject.FindWithTag("Setting").GetComponent<SettingManerger>();

@@ -20,9 +20,9 @@ public class AddEffectWindow : MonoBehaviour {
         addEffectText.text = string.Empty;
         for (int i = 0; i < GlobalParam.abirtyBunas.Length; ++i)
         {
-            double num = GlobalParam.abirtyBunas[i];
+            double koukaNum = GlobalParam.abirtyBunas[i];
             // Zero means the ability is not active, so it gets no line.
-            if (num != 0 && !CheckShowFlg(i))
+            if (koukaNum != 0 && !CheckShowFlg(i))
             {
                 // A newline is added only between entries, so the text has no leading or trailing
                 // blank line; if nothing qualifies the label stays empty.
@@ -34,7 +34,7 @@ public class AddEffectWindow : MonoBehaviour {
                 {
                     hitFlg = true;
                 }
-                addEffectText.text += AbirtyText.BuildAbirtyText(i, num);
+                addEffectText.text += AbirtyText.BuildAbirtyText(i, koukaNum);
             }
         }
     }
@@ -45,18 +45,18 @@ public class AddEffectWindow : MonoBehaviour {
     /// </summary>
     private bool CheckShowFlg(int id)
     {
-        bool showFlg = false;
+        bool hideFlg = false;
 
         for (int i = 0; i < checkID.Length; ++i)
         {
             if (id == checkID[i])
             {
-                showFlg = true;
+                hideFlg = true;
                 break;
             }
         }
 
-        return showFlg;
+        return hideFlg;
     }
 
 }

@@ -15,13 +15,13 @@ public class ArratWindow : MonoBehaviour {
 	public ItemGenerateWindow itemGenerateWindow;
 
 	//テキストをメッセージに入れる
-	public void ShowText(int num){
+	public void ShowText(int messageType){
 
 		//宝箱もとめるよサウンド用
-		type = num;
+		type = messageType;
 		setting.soundController.SoundPlay (3);
 
-		switch (num) {
+		switch (messageType) {
 		case 0:
 			if (GlobalParam.langage == 0) {
 				text.text = "トレジャーボックスがありません";

@@ -12,33 +12,33 @@ public static class BigNumberUtil
 	/// last three. For example, "1234567" becomes "1234" and then "1.234M". Anything under 4 digits
 	/// gets no unit.
 	/// </summary>
-	private static string ToBigNumber(string bi, int num)
+	private static string ToBigNumber(string bi, int unitIndex)
 	{
 		int length = bi.Length;
 		if (length >= 6)
 		{
 			bi = bi.Substring(0, length - 3);
-			num++;
-			return ToBigNumber(bi, num);
+			unitIndex++;
+			return ToBigNumber(bi, unitIndex);
 		}
 		if (length >= 4)
 		{
 			bi = bi.Substring(0, length - 3) + "." + bi.Substring(length - 3, 3);
-			num++;
+			unitIndex++;
 		}
 
-		return AddUnit(bi, num);
+		return AddUnit(bi, unitIndex);
 	}
 	
-	private static string AddUnit(string bi, int num)
+	private static string AddUnit(string bi, int unitIndex)
 	{
-		return bi + GetUnit(num);
+		return bi + GetUnit(unitIndex);
 	}
 
-	private static string GetUnit(int num)
+	private static string GetUnit(int unitIndex)
 	{
 		string result = string.Empty;
-		switch (num)
+		switch (unitIndex)
 		{
 			case 1:
 				result = "K";
@@ -54,26 +54,26 @@ public static class BigNumberUtil
 				break;
 		}
 
-		string Aflg = string.Empty;
-		if (num > 4)
+		string letter = string.Empty;
+		if (unitIndex > 4)
 		{
-			// From num 5 onward a letter cycles A..Z, repeated twice, then three times from num
-			// 31, then four times from num 57. For example, num 5 gives "AA" and num 31 gives
-			// "AAA".
-			Aflg = System.Convert.ToChar(((num - 5) % 26) + 65).ToString();
+			// From unitIndex 5 onward a letter cycles A..Z, repeated twice, then three times from
+			// unitIndex 31, then four times from unitIndex 57. For example, unitIndex 5 gives "AA" and
+			// unitIndex 31 gives "AAA".
+			letter = System.Convert.ToChar(((unitIndex - 5) % 26) + 65).ToString();
 		}
 
-		if (num > 56)
+		if (unitIndex > 56)
 		{
-			result = Aflg + Aflg + Aflg + Aflg;
+			result = letter + letter + letter + letter;
 		}
-		else if (num > 30)
+		else if (unitIndex > 30)
 		{
-			result = Aflg + Aflg + Aflg;
+			result = letter + letter + letter;
 		}
-		else if (num > 4)
+		else if (unitIndex > 4)
 		{
-			result = Aflg + Aflg;
+			result = letter + letter;
 		}
 
 		return result;

@@ -162,13 +162,13 @@ public class GameContorooler : MonoBehaviour
 			GetState.GetPlayerStatsu();
 			// Both branches differ only in the prefab path. Avatar setup must stay identical,
 			// because later code uses setting.playerControoler either way.
-			GameObject tempObj;
+			GameObject playerPrefab;
 			//男.
 			if(GlobalParam.playerSex == 0){
 				//男.
-				tempObj = Resources.Load("Avater/Base/Player_men") as GameObject;
+				playerPrefab = Resources.Load("Avater/Base/Player_men") as GameObject;
 				//アバター生成.
-				GameObject obj = Instantiate(tempObj,avaterPos, Quaternion.Euler(avaterRotation)) as GameObject;
+				GameObject obj = Instantiate(playerPrefab,avaterPos, Quaternion.Euler(avaterRotation)) as GameObject;
 				//プレイヤーコントローラー取得.
 				setting.playerControoler = obj.GetComponent<PlayerControoler>();
 				//アバターのモデル作成.
@@ -176,9 +176,9 @@ public class GameContorooler : MonoBehaviour
 
 			}else{
 				// Any playerSex other than 0 loads this prefab.
-				tempObj = Resources.Load("Avater/Base/Player_Garl") as GameObject;
+				playerPrefab = Resources.Load("Avater/Base/Player_Garl") as GameObject;
 				//アバター生成.
-				GameObject obj = Instantiate(tempObj,avaterPos, Quaternion.Euler(avaterRotation)) as GameObject;
+				GameObject obj = Instantiate(playerPrefab,avaterPos, Quaternion.Euler(avaterRotation)) as GameObject;
 				//プレイヤーコントローラー取得.
 				setting.playerControoler = obj.GetComponent<PlayerControoler>();
 				//アバターのモデル作成.
@@ -389,7 +389,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に閉じれる.
 		if (!GlobalParam.WindowOpenFlg) {
 			//音を鳴らす.
-			setting.soundController.SoundPlay(2);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 			//ポーズを解除.
 			Time.timeScale = GlobalParam.gameSpeed;
 			//メニューの移動.
@@ -430,7 +430,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に開ける.
 		if(!GlobalParam.WindowOpenFlg && (PlayerPrefs.GetInt("TrainingTyutorealFlg1") >= 2)){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg = true;
 			//プレイヤーのボリュームをあげる.
@@ -456,7 +456,7 @@ public class GameContorooler : MonoBehaviour
 		//念のため開けてる時だけ.
 		if(!GlobalParam.WindowOpenFlg2){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(2);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 			//プレイヤーの最終ステータスを求める.
 			setting.playerControoler.GetPlayerState();
 			//プレイヤーのカメラを切る.
@@ -480,7 +480,7 @@ public class GameContorooler : MonoBehaviour
 			//費用が支払える.
 			if ((PlayerPrefs.GetInt("TrainingTyutorealFlg4") != 0) || (GlobalParam.haveGem >= ItemData.WeaponDatas[0,1])) {
 				//音を鳴らす.
-				setting.soundController.SoundPlay(0);
+				setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 				//ウィンドウが開いたことを伝える.
 				GlobalParam.WindowOpenFlg = true;
 				//タレントウィンドウ用カメラを表示
@@ -493,9 +493,9 @@ public class GameContorooler : MonoBehaviour
 				//オブジェクトが読み込んだことがあるかチェック.
 				if(weaponObj == null){
 					//武器の読み込み.
-					GameObject tempObj2 = Resources.Load("Weapon/Weapon@T" + (PlayerPrefs.GetInt("QuipedArmer6_" + GlobalParam.playerDataIndex))) as GameObject;
+					GameObject weaponPrefab = Resources.Load("Weapon/Weapon@T" + (PlayerPrefs.GetInt("QuipedArmer6_" + GlobalParam.playerDataIndex))) as GameObject;
 					//生成.
-					weaponObj = Instantiate(tempObj2) as GameObject;
+					weaponObj = Instantiate(weaponPrefab) as GameObject;
 				}else{
 					//表示.
 					weaponObj.SetActive(true);
@@ -511,7 +511,7 @@ public class GameContorooler : MonoBehaviour
 	//武器強化を閉じる.
 	public void CloseWeaponWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(2);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		//武器リスト表示カメラを非表示にする.
 		weaponCamera.SetActive(false);
 		//ウィンドウを非表示にする.
@@ -549,7 +549,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に開ける.
 		if(!GlobalParam.WindowOpenFlg){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg = true;
 			//ウィンドウを表示する.
@@ -561,7 +561,7 @@ public class GameContorooler : MonoBehaviour
 	//アイテム合成ウィンドウを閉じる.
 	public void CloseItemGatyaWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(2);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		//ウィンドウを非表示にする.
 		itemGatyaWindow.SetActive(false);
 		//ウィンドウを開いたフラグを落とす
@@ -576,7 +576,7 @@ public class GameContorooler : MonoBehaviour
 		//メニューボタンが押せる状態であれば.
 		if(!GlobalParam.openMenuButtonFlg){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//メニューを開いたフラグをたてる
 			GlobalParam.openMenuButtonFlg = true;
 			//設定ウィンドウを表示する.
@@ -589,7 +589,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開けていないフラグがたってれば.
 		if(!GlobalParam.WindowOpenFlg){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(2);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 			//非表示にする.
 			settingWindow.SetActive(false);
 			//メニューを開いてないフラグをたてる
@@ -602,7 +602,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に開ける.
 		if(!GlobalParam.WindowOpenFlg){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg = true;
 			//ウィンドウを表示する.
@@ -616,7 +616,7 @@ public class GameContorooler : MonoBehaviour
 		//念のため開けてる時だけ.
 		if(!GlobalParam.WindowOpenFlg2){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(2);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 			//プレイヤースキルウィンドウを閉じる.
 			playerSkillWindow.SetActive(false);
 			//プレイヤーの最終ステータスを求める.
@@ -630,7 +630,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に開ける.
 		if(!GlobalParam.WindowOpenFlg && (PlayerPrefs.GetInt("TrainingTyutorealFlg5") != 0)){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg = true;
 			//ペット表示用カメラを表示
@@ -644,7 +644,7 @@ public class GameContorooler : MonoBehaviour
 	//ペットウィンドウを閉じる.
 	public void ClosePetWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(2);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		//変更があった可能性があるので手にあたふぇておく.
 		setting.petControoler.SetPerPAram();
 		//ペットのカメラを非表示にする.
@@ -754,7 +754,7 @@ public class GameContorooler : MonoBehaviour
 	//プレステージウィンドウを開く.
 	public void OpenPrestageWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(0);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 		//エピックパーク集めるウィンドウ開く
 		PrestageWindow.SetActive(true);
 		//ウィンドウを表示.
@@ -769,7 +769,7 @@ public class GameContorooler : MonoBehaviour
 		//念のため開けてる時だけ.
 		if(!GlobalParam.WindowOpenFlg3){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(2);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 			//プレステージウィンドウを閉じる.
 			PrestageWindow.SetActive(false);
 			//ウィンドウを開いたフラグを落とす
@@ -783,7 +783,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に開ける.
 		if(!GlobalParam.WindowOpenFlg){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg = true;
 			//ウィンドウを表示する.
@@ -795,7 +795,7 @@ public class GameContorooler : MonoBehaviour
 	//ミッションウィンドウを閉じる.
 	public void ClosemissionWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(2);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		//ウィンドウを非表示にする.
 		missionWindow.SetActive(false);
 		//ウィンドウを開いたフラグを落とす
@@ -808,7 +808,7 @@ public class GameContorooler : MonoBehaviour
 		//ウィンドウを開いていない時に開ける.
 		if(!GlobalParam.WindowOpenFlg){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg = true;
 			//ウィンドウを表示する.
@@ -820,7 +820,7 @@ public class GameContorooler : MonoBehaviour
 	//パークウィンドウを閉じる.
 	public void CloseParkWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(2);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		//ウィンドウを非表示にする.
 		parkWindow.SetActive(false);
 		//ウィンドウを開いたフラグを落とす
@@ -832,7 +832,7 @@ public class GameContorooler : MonoBehaviour
 		//念のため開けてる時だけ.
 		if(!GlobalParam.WindowOpenFlg2){
 			//音を鳴らす.
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			//ウィンドウが開いたことを伝える.
 			GlobalParam.WindowOpenFlg2 = true;
 			//ウィンドウを表示する.
@@ -846,7 +846,7 @@ public class GameContorooler : MonoBehaviour
 	//エフェクト追加ウィンドウを閉じる.
 	public void CloseAddEffectWindow(){
 		//音を鳴らす.
-		setting.soundController.SoundPlay(2);
+		setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		//ウィンドウを非表示にする.
 		addEffectWindow.SetActive(false);
 		//プレイヤーカメラをオンにする.
@@ -910,16 +910,16 @@ public class GameContorooler : MonoBehaviour
 			//リチャージの計算用.
 			rechageTime -= (int)(rechageTime * GlobalParam.abirtyBunas[4] / 100);
 			//チャージ値を計算.
-			long fixGem = fixTime / rechageTime;
+			long gainMP = fixTime / rechageTime;
 			//超えた分回復できるのであれば回復する.
-			if(fixGem > 0){
+			if(gainMP > 0){
 				//保有している値が上限を超える場合.
-				if((long)(GlobalParam.nowMP + fixGem) >= GlobalParam.MaxMP){
+				if((long)(GlobalParam.nowMP + gainMP) >= GlobalParam.MaxMP){
 					//最大値にする.
 					GlobalParam.nowMP = GlobalParam.MaxMP;
 				}else{
 					//保有している値に加算.
-					GlobalParam.nowMP += fixGem;
+					GlobalParam.nowMP += gainMP;
 				}
 				//MPを保存.
 				PlayerPrefs.SetFloat("NowMP",GlobalParam.nowMP);
@@ -929,9 +929,9 @@ public class GameContorooler : MonoBehaviour
 				setting.magicControoler.ShowMPBar();
 			}
 			//ギフトミッションのタップ数を取得.
-			long a =	long.Parse(PlayerPrefs.GetString("GiftMissonProgress" + 0));
+			long tapProgress =	long.Parse(PlayerPrefs.GetString("GiftMissonProgress" + 0));
 			//内部データを最新を保存.
-			PlayerPrefs.SetString("GiftMissonProgress" + 0, (a + GlobalParam.tapCount).ToString());
+			PlayerPrefs.SetString("GiftMissonProgress" + 0, (tapProgress + GlobalParam.tapCount).ToString());
 			//タップ数を戻す.
 			GlobalParam.tapCount = 0;
 			//バーストタイムを測る.
@@ -1138,22 +1138,22 @@ public class GameContorooler : MonoBehaviour
 	//放置報酬を獲得する計算.
 	public void ShowSleepBunas(){
 		//報酬の値を取得する.
-		double tempValue = double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
+		double sleepGold = double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
 		//メッセージを編集.
-		string temp = string.Empty;
+		string message = string.Empty;
 		//言語別にセット.
 		if (GlobalParam.langage == 0) {
 			// The amount is floored before formatting, so the message never shows fractions. The
 			// full double is still added to haveGold.
-			temp = "ゴールド " + GlobalParam.NumChangeString(setting.Floor(tempValue) ) + " 獲得";
+			message = "ゴールド " + GlobalParam.NumChangeString(setting.Floor(sleepGold) ) + " 獲得";
 		} else {
 			// English text for every language other than 0.
-			temp = "Receive " + GlobalParam.NumChangeString(setting.Floor(tempValue)) + " Gold";
+			message = "Receive " + GlobalParam.NumChangeString(setting.Floor(sleepGold)) + " Gold";
 		}
 		//獲得メッセージを表示.
-		setting.battleView.ShowGetInfomation(temp,0);
+		setting.battleView.ShowGetInfomation(message,0);
 		//ゴールドを保存.
-		GlobalParam.haveGold += tempValue;
+		GlobalParam.haveGold += sleepGold;
 		//保存.
 		PlayerPrefs.SetString("HaveGold",GlobalParam.haveGold.ToString() );
 		//値を０に戻す.
@@ -1301,7 +1301,7 @@ public class GameContorooler : MonoBehaviour
 	}
 	//ボストカウント
 	IEnumerator BurstCount()
-	{{
+	{
 
 			//１秒づつ消費する
 		while (true) {
@@ -1328,7 +1328,7 @@ public class GameContorooler : MonoBehaviour
 				//20秒後に回復を開始.
 				Invoke("StartBurstRetyage",20);
 				//バーストフラグをオフ.
-				GameContorooler.BurstFlg = false;
+				BurstFlg = false;
 				//言語別にセット.
 				if (GlobalParam.langage == 0) {
 					//文字を更新
@@ -1351,15 +1351,14 @@ public class GameContorooler : MonoBehaviour
 
 			}
 			//ゲームスピードで調整.
-			float fix = GlobalParam.gameSpeed;
+			float waitTime = GlobalParam.gameSpeed;
 			//メニューが開いている場合はチャージを美液する.
 			if(GlobalParam.openMenuButtonFlg){
 				//無反応にする.
-				fix = 1;
+				waitTime = 1;
 			}
 			//１秒退避.
-			yield return  new WaitForSeconds(fix);
-		}
+			yield return  new WaitForSeconds(waitTime);
 		}
 	}
 	//ボストチャージ
@@ -1435,11 +1434,11 @@ public class GameContorooler : MonoBehaviour
 	//贈与セール効果のコール.
 	public void CallShowYouseiButton(){
 		//ランダム計算.
-		float rand = UnityEngine.Random.Range(75,140);
+		float delay = UnityEngine.Random.Range(75,140);
 		//セール開くまでの時間へコルーチン解除.
 		CancelInvoke("ShowYouseiBunas");
 		//セール開くまでの時間をセットする.
-		Invoke("ShowYouseiBunas",rand);
+		Invoke("ShowYouseiBunas",delay);
 	}
 	//ボタンを非表示.
 	void HideYouseiButton(){
@@ -1451,11 +1450,11 @@ public class GameContorooler : MonoBehaviour
 		//メニュー開いていなければ開く.
 		if(!GlobalParam.openMenuButtonFlg){
 			//広告を出す確率.
-			int fixRand = 20  + (ADMoviewViewCount * 5);
+			int adChance = 20  + (ADMoviewViewCount * 5);
 			//妖精を消しておく.
 			HideYouseiObj();
 			//乱数で広告再生するか.
-			if(UnityEngine.Random.Range(0, 100) < fixRand){
+			if(UnityEngine.Random.Range(0, 100) < adChance){
 				//初期化.
 				ADMoviewViewCount = 0;
 				//広告奨励ウィンドウを表示する.
@@ -1501,7 +1500,7 @@ public class GameContorooler : MonoBehaviour
 		//条件に一致していたらバッチ新規.
 		for(int i = 0; i < MissionData.GiftMissionDatas.GetLength(0); i++){
 			//クリアファスをチェックするために分けている.
-			int tempClearFlg = PlayerPrefs.GetInt("GiftMissonClear" + i);
+			int clearCount = PlayerPrefs.GetInt("GiftMissonClear" + i);
 			//ミッションがうけとれない時は省く.
 			if (PlayerPrefs.GetInt("GiftMissonClear" + i) < 5) {
 				//ゴールド系であるかチェックする.
@@ -1509,14 +1508,14 @@ public class GameContorooler : MonoBehaviour
 					//タプ数を取得する.
 					string tapCount = PlayerPrefs.GetString("GiftMissonProgress" + i);
 					//クリア地のデータがtapCount以下であれば.
-					if( long.Parse(tapCount) >= MissionData.GiftMissionDatas[i, (tempClearFlg * 2)]){
+					if( long.Parse(tapCount) >= MissionData.GiftMissionDatas[i, (clearCount * 2)]){
 						//バッジ数を分if歯数.
 						missionBageCount ++;
 					}
 
 				}else{
 					//クリア地のデータが進捗以下であれば.
-					if( PlayerPrefs.GetInt("GiftMissonProgress" + i) >= MissionData.GiftMissionDatas[i, (tempClearFlg * 2)]){
+					if( PlayerPrefs.GetInt("GiftMissonProgress" + i) >= MissionData.GiftMissionDatas[i, (clearCount * 2)]){
 						//バッジ数を分if歯数.
 						missionBageCount ++;
 					}

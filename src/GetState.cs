@@ -75,8 +75,8 @@ public class GetState : MonoBehaviour {
 	static double GetWeaponATKPar(){
 		int weponNum = PlayerPrefs.GetInt("WeponNum");
 		int weaponLevel = PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex);
-		float f = Mathf.Max(5, 5 + (weponNum - 1) * 5);
-		float par = ItemData.WeaponDatas[weponNum, 2] + (ItemData.WeaponDatas[weponNum, 3] + ItemData.WeaponDatas[weponNum, 3] + f * (weaponLevel - 1)) / 2 * weaponLevel;
+		float addPar = Mathf.Max(5, 5 + (weponNum - 1) * 5);
+		float par = ItemData.WeaponDatas[weponNum, 2] + (ItemData.WeaponDatas[weponNum, 3] + ItemData.WeaponDatas[weponNum, 3] + addPar * (weaponLevel - 1)) / 2 * weaponLevel;
 		return par;
 	}
 

@@ -232,24 +232,24 @@ public class GlobalParam : MonoBehaviour {
     {
         // Sum of an arithmetic series: level terms starting at min and rising by addNum. Example:
         // min 10, addNum 5, level 3 gives (10 + 10 + 5*2) / 2 * 3 = 45, which is 10 + 15 + 20.
-        float num = (min + min + addNum * (level - 1)) / 2f * level;
+        float total = (min + min + addNum * (level - 1)) / 2f * level;
         // Level 1 is forced to 0, so the first level contributes no accumulated total; levels 0 or
         // below fall through the formula unchanged and can give zero or negative values.
         if (level == 1)
         {
-            num = 0f;
+            total = 0f;
         }
-        return num;
+        return total;
     }
 
-    public static string NumChangeString(double tmpGetGold)
+    public static string NumChangeString(double amount)
     {
         // Flooring first, then formatting with "0", keeps the string free of a decimal part.
         // Without the floor, "0" would round, so 2.6 would show as 3 instead of 2.
-        tmpGetGold = System.Math.Floor(tmpGetGold);
+        amount = System.Math.Floor(amount);
         // The whole-number string goes to BigNumberUtil for the short big-number display used by
         // gold, gems and percentage bonuses.
-        string text = BigNumberUtil.ToBigNumber(tmpGetGold.ToString("0"));
+        string text = BigNumberUtil.ToBigNumber(amount.ToString("0"));
         return text;
     }
 }
