@@ -9,7 +9,7 @@ public class BattleFanction : MonoBehaviour {
 
 	//クリティカル判定
 	public static bool CheckCritical(bool petFlg){
-		bool flg = false;
+		bool critical = false;
 		// The ratio is in hundredths of a percent out of 10000. The base of 100 is 1% and the cap
 		// of 8000 is 80%; a bonus of 400 gives 5%.
 		int CriticalRatio = 100;
@@ -21,8 +21,8 @@ public class BattleFanction : MonoBehaviour {
 		}
 		if (CriticalRatio > 8000)
 			CriticalRatio = 8000;
-		int critical = Random.Range(0,10000);
-		if(critical < CriticalRatio)	flg = true;
-		return flg;
+		int roll = Random.Range(0,10000);
+		if(roll < CriticalRatio)	critical = true;
+		return critical;
 	}
 }

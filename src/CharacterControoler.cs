@@ -29,76 +29,74 @@ public class CharacterControoler : MonoBehaviour
         {
             // Each counter-chain step adds a skill-8 percentage, its base plus a per-level step
             // for levels above 1; subEffID 3 is left out of this bonus.
-            atk += atk * (double)GlobalParam.counterChain*(SkillData.SkillDatas[8, 3] +(SkillData.SkillDatas[8, 4]) * (PlayerPrefs.GetInt("Abirty8")-1)) / 100.0;
+            atk += atk * GlobalParam.counterChain*(SkillData.SkillDatas[8, 3] +(SkillData.SkillDatas[8, 4]) * (PlayerPrefs.GetInt("Abirty8")-1)) / 100.0;
         }
         if (_tmpTarget == -1)
         {
             for (int i = 0; i < setting.enemyControoler.GetLength(0); i++)
             {
-                if (!(setting.enemyControoler[i] != null) || !setting.enemyControoler[i].stanbyFlg)
+                if (setting.enemyControoler[i] == null || !setting.enemyControoler[i].stanbyFlg)
                 {
                     continue;
                 }
-                bool flag = false;
-                double num = atk;
+                double damage = atk;
                 int effect = effectID;
-                flag = BattleFanction.CheckCritical(petFlg);
-                if (flag)
+                bool critical = BattleFanction.CheckCritical(petFlg);
+                if (critical)
                 {
                     if (petFlg)
                     {
                         // The (int) cast drops the ability bonus below 100 percent: abirtyBunas
                         // 250 gives 12 times, not 12.5.
-                        num *= (int)(10.0 + GlobalParam.abirtyBunas[37] / 100.0);
+                        damage *= (int)(10.0 + GlobalParam.abirtyBunas[37] / 100.0);
                     }
                     else if (subEffID == 1)
                     {
-                        num *= (int)(10.0 + GlobalParam.abirtyBunas[12] / 100.0);
+                        damage *= (int)(10.0 + GlobalParam.abirtyBunas[12] / 100.0);
                     }
                     else
                     {
                         // Here a critical is 4 times plus bonus, while subEffID 1 and all
                         // single-target hits use 10.
-                        num *= (int)(4.0 + GlobalParam.abirtyBunas[12] / 100.0);
+                        damage *= (int)(4.0 + GlobalParam.abirtyBunas[12] / 100.0);
                     }
                 }
                 // abirtyBunas[31] is a chance out of 10000 to deal the enemy's full MaxHP; pets
                 // never get it, nor does any boss battle.
-                if (GlobalParam.abirtyBunas[31] > 0.0 && !petFlg && UnityEngine.Random.Range(0, 10000) < GlobalParam.abirtyBunas[31] && !GlobalParam.bossFlg)
+                if (GlobalParam.abirtyBunas[31] > 0.0 && !petFlg && Random.Range(0, 10000) < GlobalParam.abirtyBunas[31] && !GlobalParam.bossFlg)
                 {
-                    num = setting.enemyControoler[i].MaxHP;
+                    damage = setting.enemyControoler[i].MaxHP;
                     effect = 2;
                 }
                 // While PrestageBunasNum is positive every area hit does at least a quarter of
                 // MaxHP, so four hits always kill.
-                if (PlayerPrefs.GetInt("PrestageBunasNum") > 0 && num < setting.enemyControoler[i].MaxHP / 4.0)
+                if (PlayerPrefs.GetInt("PrestageBunasNum") > 0 && damage < setting.enemyControoler[i].MaxHP / 4.0)
                 {
-                    num = setting.enemyControoler[i].MaxHP / 4.0;
+                    damage = setting.enemyControoler[i].MaxHP / 4.0;
                 }
                 // The effect is shown before SetDamage so the target's position is read while it
                 // is still present.
-                setting.battleView.ShowDamageEffect(i, effect, num, subEffID, flag);
-                setting.enemyControoler[i].SetDamage(num);
+                setting.battleView.ShowDamageEffect(i, effect, damage, subEffID, critical);
+                setting.enemyControoler[i].SetDamage(damage);
             }
         }
         else if (setting.enemyControoler[_tmpTarget] != null && setting.enemyControoler[_tmpTarget].stanbyFlg)
         {
-            double num2 = atk;
-            bool flag2 = false;
-            flag2 = BattleFanction.CheckCritical(petFlg);
-            if (flag2)
+            double damage = atk;
+            bool critical = BattleFanction.CheckCritical(petFlg);
+            if (critical)
             {
                 if (petFlg)
                 {
-                    num2 *= (int)(10.0 + GlobalParam.abirtyBunas[37] / 100.0);
+                    damage *= (int)(10.0 + GlobalParam.abirtyBunas[37] / 100.0);
                 }
                 else
                 {
-                    num2 *= (int)(10.0 + GlobalParam.abirtyBunas[12] / 100.0);
+                    damage *= (int)(10.0 + GlobalParam.abirtyBunas[12] / 100.0);
                 }
             }
-            setting.battleView.ShowDamageEffect(_tmpTarget, effectID, num2, subEffID, flag2);
-            setting.enemyControoler[_tmpTarget].SetDamage(num2);
+            setting.battleView.ShowDamageEffect(_tmpTarget, effectID, damage, subEffID, critical);
+            setting.enemyControoler[_tmpTarget].SetDamage(damage);
         }
     }
 }

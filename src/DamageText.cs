@@ -54,41 +54,41 @@ public class DamageText : MonoBehaviour
         {
             upCount--;
             // With upCount 60 and a 60 fps frame, the first step is 0.008*60/60 = 0.008 units.
-            float num = 0.008f * (float)upCount * Time.deltaTime;
+            float riseStep = 0.008f * upCount * Time.deltaTime;
             if (upCount > 0)
             {
-                base.gameObject.transform.position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y + num, 0f);
+                gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + riseStep, 0f);
             }
             else
             {
                 // Once the count runs out the text holds still, flattened to z 0.
-                base.gameObject.transform.position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y, 0f);
+                gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0f);
             }
         }
         else if (debuffFlg)
         {
             upCount--;
-            float num2 = 0.015f * (float)upCount * Time.deltaTime;
+            float fallStep = 0.015f * upCount * Time.deltaTime;
             if (upCount > 0)
             {
-                base.gameObject.transform.position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y - num2, 0f);
+                gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - fallStep, 0f);
             }
             else
             {
-                base.gameObject.transform.position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y, 0f);
+                gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0f);
             }
         }
     }
 
     public void BuffInstanse()
     {
-        base.gameObject.transform.position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y, 0f);
+        gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0f);
         baffFlg = true;
     }
 
     public void DeBuffInstanse()
     {
-        base.gameObject.transform.position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y + 0.15f, 0f);
+        gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 0.15f, 0f);
         debuffFlg = true;
     }
 
@@ -98,6 +98,6 @@ public class DamageText : MonoBehaviour
     /// </summary>
     private void Destroy()
     {
-        setting.Pool.ObjDestroy1(base.gameObject);
+        setting.Pool.ObjDestroy1(gameObject);
     }
 }

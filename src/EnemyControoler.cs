@@ -336,7 +336,7 @@ public class EnemyControoler : MonoBehaviour {
 			// Gems per unit rise by 1 for every 25 cleared dungeons. For example, 60 cleared gives
 			// 3, and a 50% ability bonus makes it 4.
 			int gemNum = PlayerPrefs.GetInt("ClearDansion")/25 + 1;
-			gemNum += (int)(gemNum * GlobalParam.abirtyBunas[20] / 100);;
+			gemNum += (int)(gemNum * GlobalParam.abirtyBunas[20] / 100);
 			int dropNum = 0;
 			// Drop count odds: 1 at 60%, 2 at 20%, 3 at 10%, 4 at 7%, 5 at 3%.
 			if(dici < 60){
@@ -361,7 +361,7 @@ public class EnemyControoler : MonoBehaviour {
 			}
 		}
 
-		GameObject instangeGold = setting.Pool.InstangeObj3(centerPos,setting.Pool.instanceObj3.transform.rotation) as GameObject;
+		GameObject instangeGold = setting.Pool.InstangeObj3(centerPos,setting.Pool.instanceObj3.transform.rotation);
 		if(GlobalParam.bossFlg){
 			GlobalParam.nextStep = GlobalParam.STEP.GAMECLEAR;
 			double get = GetState.GetDefaltGetSoul(MaxHP,1) * 3;

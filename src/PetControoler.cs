@@ -118,8 +118,8 @@ public class PetControoler : MonoBehaviour
 			damage = damage * (1 + (PlayerPrefs.GetInt ("PlayerSkill0") - 1) * 0.5) * 6;
 			damage += damage * GlobalParam.abirtyBunas [27] / 100;
 
-			GameObject tmpObj = Instantiate (characterControoler.setting.petSkillAttackEff, normalAttackEff.transform.position, characterControoler.setting.petSkillAttackEff.transform.rotation);
-			MulchHit mulchHit = tmpObj.AddComponent<MulchHit> ();
+			GameObject skillAttackEff = Instantiate (characterControoler.setting.petSkillAttackEff, normalAttackEff.transform.position, characterControoler.setting.petSkillAttackEff.transform.rotation);
+			MulchHit mulchHit = skillAttackEff.AddComponent<MulchHit> ();
 			mulchHit.petFlg = true;
 			// One hit on all enemies, with target -1; the object destroys itself after its
 			// particles fade.

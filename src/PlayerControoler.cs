@@ -244,15 +244,15 @@ public class PlayerControoler : MonoBehaviour {
 			slashEffCount=2;
 		}else if(info.IsName("RunAttack_Front")){
 			slashEffCount=3;
-			characterControoler.setting.soundController.SoundPlay(13);
+			characterControoler.setting.soundController.SoundPlay((int)SoundEffectKind.SPECIALATTACK2);
 
 		}else if(info.IsName("BlockAttack")){
 			AttackWaitTime=0.1f;
 			slashEffCount=4;
-			characterControoler.setting.soundController.SoundPlay(13);
+			characterControoler.setting.soundController.SoundPlay((int)SoundEffectKind.SPECIALATTACK2);
 		}else if(info.IsName("RunAttack")){
 			slashEffCount=5;
-			characterControoler.setting.soundController.SoundPlay(13);
+			characterControoler.setting.soundController.SoundPlay((int)SoundEffectKind.SPECIALATTACK2);
 		}else if(info.IsName("JumpAttack")){
 			slashEffCount=6;
 
@@ -328,7 +328,7 @@ public class PlayerControoler : MonoBehaviour {
 			Dmg*=(SkillData.SkillDatas[SkillData.MagicDatas[2,0] ,3]+ SkillData.SkillDatas[SkillData.MagicDatas[2,0] ,4]*PlayerPrefs.GetInt("Abirty"+SkillData.MagicDatas[2,0]) )/100;
 		}
 		if( parySuccseceFlg ){
-			int etc=3;
+			int hitCount=3;
 			parySuccseceFlg=false;
 			counterFlg=false;
 			double AttackBunas=0;
@@ -337,60 +337,60 @@ public class PlayerControoler : MonoBehaviour {
 				// and 50 give 0.2*0.5 = 0.1 extra.
 				AttackBunas=GlobalParam.abirtyBunas[2]/100 * (GlobalParam.abirtyBunas[41]/100);
 			}
-			// A parry counter is the base hit times 10, split over etc hits and raised 10%; e.g.
+			// A parry counter is the base hit times 10, split over hitCount hits and raised 10%; e.g.
 			// Dmg 30 with no bonuses gives 30*10/3*1.1 = 110 per hit.
-			double Damage=Dmg*10 * (1+AttackBunas+GlobalParam.abirtyBunas[14]/100) / etc *(1+0.1f);
+			double Damage=Dmg*10 * (1+AttackBunas+GlobalParam.abirtyBunas[14]/100) / hitCount *(1+0.1f);
 			if( parfectCounterAttackFlg ){
 				Damage+=(Damage * GlobalParam.abirtyBunas[34] /100);
 				parfectCounterAttackFlg=false;
 			}
 			MulchHit obj=gameObject.AddComponent<MulchHit>();
-			obj.StartMulChiHit(characterControoler,0.125f,etc,-1,Damage ,effectID,true);
+			obj.StartMulChiHit(characterControoler,0.125f,hitCount,-1,Damage ,effectID,true);
 
 		}else if(voidSuccseceFlg){
 			voidSuccseceFlg=false;
 			counterFlg=false;
-			int etc=3;
+			int hitCount=3;
 			double AttackBunas=0;
 			if( GlobalParam.abirtyBunas[41] > 0 ){
 				AttackBunas=GlobalParam.abirtyBunas[2]/100  * (GlobalParam.abirtyBunas[41]/100);
 			}
-			double Damage=Dmg*10 * (1+AttackBunas+GlobalParam.abirtyBunas[14]/100) / etc ;
+			double Damage=Dmg*10 * (1+AttackBunas+GlobalParam.abirtyBunas[14]/100) / hitCount ;
 			if( parfectCounterAttackFlg ){
 				Damage+=(Damage * GlobalParam.abirtyBunas[34] /100);
 				parfectCounterAttackFlg=false;
 			}
 			MulchHit obj=gameObject.AddComponent<MulchHit>();
-			obj.StartMulChiHit(characterControoler,0.125f,etc,-1,Damage,effectID,true);
+			obj.StartMulChiHit(characterControoler,0.125f,hitCount,-1,Damage,effectID,true);
 
 		}else if( finishAttackCount>=finishAttackMaxCount ){
 
 
-			int etc=3;
+			int hitCount=3;
 			double AttackBunas=0;
 			if( GlobalParam.abirtyBunas[41] > 0 ){
 				AttackBunas=GlobalParam.abirtyBunas[2]/100  * (GlobalParam.abirtyBunas[41]/100);
 			}
 			// Finishing damage is Dmg times the skill base plus a per-level step for each level
 			// above the first, as a percentage, split over 3 hits.
-			double Damage=Dmg * (SkillData.SkillDatas[0,3]+ AttackBunas*100+ SkillData.SkillDatas[0,4]*(PlayerPrefs.GetInt("Abirty0")-1) )/100 * (1+GlobalParam.abirtyBunas[15]/100)/etc;
+			double Damage=Dmg * (SkillData.SkillDatas[0,3]+ AttackBunas*100+ SkillData.SkillDatas[0,4]*(PlayerPrefs.GetInt("Abirty0")-1) )/100 * (1+GlobalParam.abirtyBunas[15]/100)/hitCount;
 			MulchHit obj=gameObject.AddComponent<MulchHit>();
-			obj.StartMulChiHit(characterControoler,0.125f,etc,-1,Damage,effectID,true);
+			obj.StartMulChiHit(characterControoler,0.125f,hitCount,-1,Damage,effectID,true);
 			finishAttackCount=0;
 
 		}else if( jumpAttackCount >=jumpAttackMaxCount ){
 			jumpAttackCount=0;
-			int etc=6;
+			int hitCount=6;
 			double AttackBunas=0;
 			if( GlobalParam.abirtyBunas[41] > 0 ){
 				AttackBunas=GlobalParam.abirtyBunas[2]/100  * (GlobalParam.abirtyBunas[41]/100);
 			}
-			double Damage=Dmg * (SkillData.SkillDatas[6,3]+ AttackBunas*100+ SkillData.SkillDatas[6,4]*(PlayerPrefs.GetInt("Abirty6")-1) )/100 * (1+ GlobalParam.abirtyBunas[15]/100) / etc;
+			double Damage=Dmg * (SkillData.SkillDatas[6,3]+ AttackBunas*100+ SkillData.SkillDatas[6,4]*(PlayerPrefs.GetInt("Abirty6")-1) )/100 * (1+ GlobalParam.abirtyBunas[15]/100) / hitCount;
 			Vector3 pos=new Vector3(0.1f,-0.29f,-0.32f);
 			GameObject obj=Instantiate(characterControoler.setting.jumpAttackEff, pos , characterControoler.setting.jumpAttackEff.transform.rotation) as GameObject;
 			// The hit object is not destroyed by MulchHit here; Destroy after 1 s removes it
 			// instead.
-			obj.GetComponent<MulchHit>().StartMulChiHit(characterControoler,0.1f,etc,-1,Damage,effectID,false);
+			obj.GetComponent<MulchHit>().StartMulChiHit(characterControoler,0.1f,hitCount,-1,Damage,effectID,false);
 			obj.GetComponent<MulchHit>().ObjDellFlg=false;
 			Destroy(obj,1f);
 			setting.soundController.SoundPlay(9);
@@ -756,7 +756,7 @@ public class PlayerControoler : MonoBehaviour {
 		setting.magicCercle.SetActive(false);
 	}
 	void InstanceMagicObj(){
-		int num=0;
+		int targetIndex=0;
 		double hp=0;
 		// Ability bonus 1 lowers the mana cost by whole percent, with a floor of 1; e.g. cost 10
 		// with 25 gives 7.5.
@@ -775,11 +775,11 @@ public class PlayerControoler : MonoBehaviour {
 			// and with slot 0 empty the spell lands where the player stands.
 			for( int i=0;  i < characterControoler.setting.enemyControoler.GetLength(0);i++){
 				if( characterControoler.setting.enemyControoler[i] !=null  && characterControoler.setting.enemyControoler[i].stanbyFlg && hp < characterControoler.setting.enemyControoler[i].HP ){
-					num=i;
+					targetIndex=i;
 					hp = characterControoler.setting.enemyControoler[i].HP;
 				}
 			}
-			pos=characterControoler.setting.enemyControoler[num] !=null ? characterControoler.setting.enemyControoler[num].centerPos : gameObject.transform.position;
+			pos=characterControoler.setting.enemyControoler[targetIndex] !=null ? characterControoler.setting.enemyControoler[targetIndex].centerPos : gameObject.transform.position;
 			break;
 		case 1 :
 				pos=new Vector3(0.8f, 0, 4.5f);
@@ -802,7 +802,7 @@ public class PlayerControoler : MonoBehaviour {
 			Damage=ATK* (SkillData.SkillDatas[SkillData.MagicDatas[tmoMagicID ,0] ,3]+ SkillData.SkillDatas[SkillData.MagicDatas[tmoMagicID ,0] ,4]*Mathf.Pow(1.65f,PlayerPrefs.GetInt("Abirty"+SkillData.MagicDatas[tmoMagicID ,0])-1) )/100;
 			Damage+=Damage* GlobalParam.abirtyBunas[2]/100;
 			obj.GetComponent<MulchHit>().subEff=3;
-			obj.GetComponent<MulchHit>().StartMulChiHit(characterControoler,0,1,num,Damage,0,false);
+			obj.GetComponent<MulchHit>().StartMulChiHit(characterControoler,0,1,targetIndex,Damage,0,false);
 			characterControoler.setting.soundController.SoundPlay(21);
 			break;
 		case 1:

@@ -16,6 +16,6 @@ public class TorejyarBoxDell : MonoBehaviour {
 		GetComponent<TweenScale>().PlayForward();
 		PlayerPrefs.SetInt("HaveTorejyar", PlayerPrefs.GetInt("HaveTorejyar") + 1);
 
-		Destroy(this.gameObject, 0.5f);
+		Destroy(gameObject, 0.5f);
 	}
 }
