@@ -35,8 +35,8 @@ public class BattleControoler : MonoBehaviour {
 		else
 			maxframMun = 19;
 		//背景用番号決定
-		int num = Random.Range (0,maxframMun);
-		GameObject fram = Resources.Load ("Floor/Floor_" + num) as GameObject;
+		int floorNum = Random.Range (0,maxframMun);
+		GameObject fram = Resources.Load ("Floor/Floor_" + floorNum) as GameObject;
 		//位置を微調整
 		Vector3 pasos  = new Vector3 (fram.transform.position.x,fram.transform.position.y - 0.3f,fram.transform.position.z);
 		Object.Instantiate (fram,pasos,fram.transform.rotation);
@@ -106,11 +106,11 @@ public class BattleControoler : MonoBehaviour {
 					setting.battleView.bossApeerBar.gameObject.SetActive (true);
 					setting.battleView.ShowBossApperBar ();
 				}
-				float num = 0;
+				float spawnDelay = 0;
 				// Spawns are staggered 0.15s apart. With 3 enemies they come at 0, 0.15 and 0.30s.
 				for (int i = 0; i < GlobalParam.maxEnemyNum; i++) {
-					AddEnemy (num);
-					num += 0.15f;
+					AddEnemy (spawnDelay);
+					spawnDelay += 0.15f;
 				}
 				if (GlobalParam.escapeFlg) {
 					GlobalParam.escapeFlg = false;
@@ -276,16 +276,16 @@ public class BattleControoler : MonoBehaviour {
 			btFlg = true;
 		}
 		if(!btFlg) {	//通常敵
-			// A regular enemy fills the first empty slot. flg[0] is its enemy ID and flg[1] picks
+			// A regular enemy fills the first empty slot. choice[0] is its enemy ID and choice[1] picks
 			// the prefab.
 			for (int i = 0; i < setting.enemyControoler.GetLength (0); i++) {
 				if (setting.enemyControoler [i] == null) {
-					int[] flg = EnemyDataBuilder.EnemyChoice();
-					GameObject enemy = Instantiate (setting.enemyObj[flg[1]]);
-					enemy.transform.localScale *= (MonsterData.MonstarDBData [flg[0], 1]/100f);
+					int[] choice = EnemyDataBuilder.EnemyChoice();
+					GameObject enemy = Instantiate (setting.enemyObj[choice[1]]);
+					enemy.transform.localScale *= (MonsterData.MonstarDBData [choice[0], 1]/100f);
 					enemy.GetComponent<TweenScale> ().to = enemy.transform.localScale;
 					setting.enemyControoler [i] = enemy.GetComponent<EnemyControoler> ();
-					enemy.GetComponent<EnemyControoler> ().enemyID = flg[0];
+					enemy.GetComponent<EnemyControoler> ().enemyID = choice[0];
 					enemy.GetComponent<EnemyControoler> ().setting = setting;
 					enemy.GetComponent<EnemyControoler> ().dataIndex = i;
 					btFlg = true;

@@ -194,19 +194,19 @@ public class BattleView : MonoBehaviour
     /// </summary>
     public void ShowBossApperBar()
     {
-        float num = 1f - (float)GlobalParam.clearpoint / (float)GlobalParam.clearMaxpoint;
-        bossApeerBar.value = num;
+        float barValue = 1f - (float)GlobalParam.clearpoint / GlobalParam.clearMaxpoint;
+        bossApeerBar.value = barValue;
 
         // Stores the raw clearpoint, not the shown fraction, so the bar can be rebuilt from it.
         PlayerPrefs.SetInt("BossApperBar", GlobalParam.clearpoint);
 
         if (GlobalParam.langage == 0)
         {
-            bossApperBarLabel.text = "モンスター殲滅率 " + Mathf.RoundToInt(num * 100f) + "%";
+            bossApperBarLabel.text = "モンスター殲滅率 " + Mathf.RoundToInt(barValue * 100f) + "%";
         }
         else
         {
-            bossApperBarLabel.text = "SUPPRESSION " + Mathf.RoundToInt(num * 100f) + "%";
+            bossApperBarLabel.text = "SUPPRESSION " + Mathf.RoundToInt(barValue * 100f) + "%";
         }
     }
 
@@ -230,28 +230,28 @@ public class BattleView : MonoBehaviour
     /// </summary>
     public void ShowEffect(int targetDataIndex, int effectID, int subParam, bool criticalFlg)
     {
-        Vector3 zero = Vector3.zero;
+        Vector3 effectPos = Vector3.zero;
         if (effectID == -1)
         {
             return;
         }
         if (effectID == 0)
         {
-            zero = setting.enemyControoler[targetDataIndex].centerPos;
+            effectPos = setting.enemyControoler[targetDataIndex].centerPos;
             int slashEffCount = setting.playerControoler.slashEffCount;
-            GameObject gameObject;
+            GameObject effectObj;
             if (GlobalParam.playerSex == 0)
             {
-                gameObject = setting.Pool.InstangeObj2(zero, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate0[slashEffCount, 0], setting.playerControoler.slashEffRotate0[slashEffCount, 1], setting.playerControoler.slashEffRotate0[slashEffCount, 2])));
+                effectObj = setting.Pool.InstangeObj2(effectPos, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate0[slashEffCount, 0], setting.playerControoler.slashEffRotate0[slashEffCount, 1], setting.playerControoler.slashEffRotate0[slashEffCount, 2])));
             }
             else
             {
-                gameObject = setting.Pool.InstangeObj2(zero, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate1[slashEffCount, 0], setting.playerControoler.slashEffRotate1[slashEffCount, 1], setting.playerControoler.slashEffRotate1[slashEffCount, 2])));
+                effectObj = setting.Pool.InstangeObj2(effectPos, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate1[slashEffCount, 0], setting.playerControoler.slashEffRotate1[slashEffCount, 1], setting.playerControoler.slashEffRotate1[slashEffCount, 2])));
             }
-            ParticleSystem[] components = gameObject.GetComponents<ParticleSystem>();
-            for (int i = 0; i < components.Length; i++)
+            ParticleSystem[] particles = effectObj.GetComponents<ParticleSystem>();
+            for (int i = 0; i < particles.Length; i++)
             {
-                components[i].Play();
+                particles[i].Play();
             }
             // Critical hits take their sound first, before subParam is looked at.
             if (criticalFlg)
@@ -269,37 +269,37 @@ public class BattleView : MonoBehaviour
         }
         else if (effectID == 1)
         {
-            zero = setting.enemyControoler[targetDataIndex].centerPos;
-            int slashEffCount2 = setting.playerControoler.slashEffCount;
-            GameObject gameObject2 = setting.Pool.InstangeObj4(zero, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate1[slashEffCount2, 0], setting.playerControoler.slashEffRotate1[slashEffCount2, 1], setting.playerControoler.slashEffRotate1[slashEffCount2, 2])));
-            ParticleSystem[] components2 = gameObject2.GetComponents<ParticleSystem>();
-            for (int j = 0; j < components2.Length; j++)
+            effectPos = setting.enemyControoler[targetDataIndex].centerPos;
+            int slashEffCount = setting.playerControoler.slashEffCount;
+            GameObject effectObj = setting.Pool.InstangeObj4(effectPos, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate1[slashEffCount, 0], setting.playerControoler.slashEffRotate1[slashEffCount, 1], setting.playerControoler.slashEffRotate1[slashEffCount, 2])));
+            ParticleSystem[] particles = effectObj.GetComponents<ParticleSystem>();
+            for (int j = 0; j < particles.Length; j++)
             {
-                components2[j].Play();
+                particles[j].Play();
             }
             setting.soundController.SoundPlay(17);
         }
         else if (effectID == 2)
         {
-            zero = setting.enemyControoler[targetDataIndex].centerPos;
-            int slashEffCount3 = setting.playerControoler.slashEffCount;
-            GameObject gameObject3 = setting.Pool.InstangeObj6(zero, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate1[slashEffCount3, 0], setting.playerControoler.slashEffRotate1[slashEffCount3, 1], setting.playerControoler.slashEffRotate1[slashEffCount3, 2])));
-            ParticleSystem[] components3 = gameObject3.GetComponents<ParticleSystem>();
-            for (int k = 0; k < components3.Length; k++)
+            effectPos = setting.enemyControoler[targetDataIndex].centerPos;
+            int slashEffCount = setting.playerControoler.slashEffCount;
+            GameObject effectObj = setting.Pool.InstangeObj6(effectPos, Quaternion.Euler(new Vector3(setting.playerControoler.slashEffRotate1[slashEffCount, 0], setting.playerControoler.slashEffRotate1[slashEffCount, 1], setting.playerControoler.slashEffRotate1[slashEffCount, 2])));
+            ParticleSystem[] particles = effectObj.GetComponents<ParticleSystem>();
+            for (int k = 0; k < particles.Length; k++)
             {
-                components3[k].Play();
+                particles[k].Play();
             }
             setting.soundController.SoundPlay(31);
         }
         //ゴールド効果
         if (GlobalParam.AttackGoldBunas > 0f && subParam <= 1 && effectID != 1)
         {
-            GameObject gameObject4 = setting.Pool.InstangeObj3(zero, setting.Pool.instanceObj3.transform.rotation);
-            gameObject4.GetComponent<ParticleSystem>().maxParticles = 1;
+            GameObject goldObj = setting.Pool.InstangeObj3(effectPos, setting.Pool.instanceObj3.transform.rotation);
+            goldObj.GetComponent<ParticleSystem>().maxParticles = 1;
             // The gold per hit is the default soul yield for the base enemy HP scaled by
             // AttackGoldBunas.
-            double num = GetState.GetDefaltGetSoul((double)EnemyDataBuilder.EnemyBaseHP(), 0) * GlobalParam.AttackGoldBunas;
-            gameObject4.GetComponent<GetGold>().gertGold = num;
+            double gold = GetState.GetDefaltGetSoul(EnemyDataBuilder.EnemyBaseHP(), 0) * GlobalParam.AttackGoldBunas;
+            goldObj.GetComponent<GetGold>().gertGold = gold;
         }
     }
 
@@ -318,29 +318,28 @@ public class BattleView : MonoBehaviour
 
     private void InstanceTextObj(int targetDataIndex, double damage, bool deadAttack, bool criticalFlg)
     {
-        int num = targetDataIndex;
-        if (num != -1)
+        if (targetDataIndex != -1)
         {
             Vector3 position = setting.enemyControoler[targetDataIndex]._tramsForm.position;
-            GameObject gameObject = setting.Pool.InstangeObj1(position, DamageText.transform.rotation);
+            GameObject textObj = setting.Pool.InstangeObj1(position, DamageText.transform.rotation);
             // The first pooled text's font size is kept as the base, because critical hits enlarge
             // pooled objects that are later reused; 40 becomes 56 on a critical.
             if (textScal == 0)
             {
-                textScal = gameObject.GetComponent<TextMesh>().fontSize;
+                textScal = textObj.GetComponent<TextMesh>().fontSize;
             }
-            gameObject.GetComponent<DamageText>().setting = setting;
-            gameObject.GetComponent<DamageText>().StartMove();
-            gameObject.GetComponent<TextMesh>().text = GlobalParam.NumChangeString(damage);
+            textObj.GetComponent<DamageText>().setting = setting;
+            textObj.GetComponent<DamageText>().StartMove();
+            textObj.GetComponent<TextMesh>().text = GlobalParam.NumChangeString(damage);
             if (criticalFlg)
             {
-                gameObject.GetComponent<TextMesh>().color = CriticalDamageColor;
-                gameObject.GetComponent<TextMesh>().fontSize = (int)((float)textScal * 1.4f);
+                textObj.GetComponent<TextMesh>().color = CriticalDamageColor;
+                textObj.GetComponent<TextMesh>().fontSize = (int)(textScal * 1.4f);
             }
             else
             {
-                gameObject.GetComponent<TextMesh>().color = normalDamageColor;
-                gameObject.GetComponent<TextMesh>().fontSize = textScal;
+                textObj.GetComponent<TextMesh>().color = normalDamageColor;
+                textObj.GetComponent<TextMesh>().fontSize = textScal;
             }
         }
     }

@@ -48,7 +48,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 			// This is a weighted pick: the first entry whose running total exceeds dici. For
 			// example, with weights 3 and 1, dici values 0 to 2 pick the first entry and 3 picks
 			// the second.
-			int dici = UnityEngine.Random.Range(0,maxEncountPar);
+			int dici = Random.Range(0,maxEncountPar);
 			for(int j=0;j < enemyDataList.Count;j++){
 				currentPar += enemyDataList[j].par;
 				
@@ -109,7 +109,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 			}
 			
 			int currentPar = 0;
-			int dici = UnityEngine.Random.Range(0,maxEncountPar);
+			int dici = Random.Range(0,maxEncountPar);
 			for(int k=0;k < enemyDataList.Count;k++){
 				currentPar += enemyDataList[k].par;
 
@@ -136,11 +136,9 @@ public class EnemyDataBuilder : MonoBehaviour {
 	//	+-----------------------------------------+
 	public static void BuildEnemyData(EnemyControoler enemyControoler){
 		int missonID = 0;
-		double HP = 5;
-		float HPKeisuu = 0;
 		// For example, stage 30 gives 30 + 9 = 39.
-		HPKeisuu = GlobalParam.StartMissionID + (int)(GlobalParam.StartMissionID * GlobalParam.StartMissionID * 0.01f);
-		HP = EnemyBaseHP();
+		float HPKeisuu = GlobalParam.StartMissionID + (int)(GlobalParam.StartMissionID * GlobalParam.StartMissionID * 0.01f);
+		double HP = EnemyBaseHP();
 		
 		if(GlobalParam.bossFlg){
 			
@@ -164,7 +162,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 		}else{
 
-			int dici = UnityEngine.Random.Range(0,100);
+			int dici = Random.Range(0,100);
 			int indexID = enemyControoler.enemyID;
 			// Normal enemy HP scales with rank as a percentage. For example, rank 150 gives 1.5
 			// times the base HP.
@@ -206,12 +204,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 		int[] returnA = new int[2];
 		returnA[0] = -1;
 		int enemyTable = 0;
-		int dici = UnityEngine.Random.Range(0,100);
-		int rareDici = UnityEngine.Random.Range(0,10000);
+		int dici = Random.Range(0,100);
+		int rareDici = Random.Range(0,10000);
 		// The rare monster chance is 50 in 10000 plus the ability bonus. Within a rare spawn, 36
 		// comes up 7% of the time, 35 22% and 34 71%.
 		if(rareDici > 9950 - GlobalParam.abirtyBunas[9]){
-			int rareMobDici = UnityEngine.Random.Range(0,100);
+			int rareMobDici = Random.Range(0,100);
 			int MOBindex;
 			if(rareMobDici > 92){
 				mimicID = 36;//ループ
@@ -248,14 +246,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 		DoCheck(6);
 	}
 
-	static void DoCheck(int num){
+	static void DoCheck(int slotIndex){
 		// Enemies are assigned as attackers up to the cap, but a boss fight ignores the cap.
 		if(GlobalParam.enemyAttackNum < GlobalParam.enemyMaxAttackNum || GlobalParam.bossFlg){
 		
-			if(setting.enemyControoler[num] != null && !setting.enemyControoler[num].attackerFlg && !setting.enemyControoler[num].deadFlg){
+			if(setting.enemyControoler[slotIndex] != null && !setting.enemyControoler[slotIndex].attackerFlg && !setting.enemyControoler[slotIndex].deadFlg){
 				GlobalParam.enemyAttackNum ++;
-				setting.enemyControoler[num].attackerFlg = true;
-				setting.enemyControoler[num].StartCrutin();
+				setting.enemyControoler[slotIndex].attackerFlg = true;
+				setting.enemyControoler[slotIndex].StartCrutin();
 				GlobalParam.paryAttackFlg = false;
 				GlobalParam.voidAttackFlg = false;
 			}
