@@ -57,7 +57,7 @@ public class ItemGenerateWindow : MonoBehaviour {
 		for (int i = 0; i < ItemData.ArmarApperParDatas.Length; i++) {
 			total += ItemData.ArmarApperParDatas[i];
 		}
-		int dici = UnityEngine.Random.Range(0, total);
+		int dici = Random.Range(0, total);
 		int row = 0;
 		for (int i = 0; i < ItemData.ArmarApperParDatas.Length; i++) {
 			if (dici < ItemData.ArmarApperParDatas[i]) {

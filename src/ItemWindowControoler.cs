@@ -48,13 +48,13 @@ public class ItemWindowControoler : MonoBehaviour {
 				instanceObje.transform.localScale = new Vector3(1,1,1);
 
 				//開始プレートの位置を基準に、子エントリの座標を決定
-				Vector3 pos_temp = new Vector3(
+				Vector3 platePos = new Vector3(
 					startPlate.transform.position.x,
 					startPlate.transform.position.y - widgetNum * margin,
 					startPlate.transform.position.z
 				);
 
-				instanceObje.transform.position = pos_temp;
+				instanceObje.transform.position = platePos;
 				instanceObje.GetComponent<ItemPlate>().unitDetealWindow = unitDetealWindowControoler;
 				instanceObje.GetComponent<ItemPlate>().setting = unitDetealWindowControoler.setting;
 				instanceObje.GetComponent<ItemPlate>().itemID = i;
@@ -82,7 +82,7 @@ public class ItemWindowControoler : MonoBehaviour {
 		}
 	}
 	public void CloseButton(){
-		unitDetealWindowControoler.setting.soundController.SoundPlay(2);
+		unitDetealWindowControoler.setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		gameObject.SetActive(false);
 		GlobalParam.WindowOpenFlg2 = false;
 

@@ -83,12 +83,12 @@ public class MagicControoler : MonoBehaviour
 	//リチャージタイム取得 引数に魔法のIDを入れる
 	public long GetRetyageTime (int ID)
 	{
-		string tmp = PlayerPrefs.GetString ("MagicRetyageTime" + ID);
-		long saveTime = Convert.ToInt64 (tmp);
+		string saveTimeText = PlayerPrefs.GetString ("MagicRetyageTime" + ID);
+		long saveTime = Convert.ToInt64 (saveTimeText);
 		// Ticks are 100 ns, so dividing by 10,000,000 gives whole seconds since the cooldown
 		// started.
-		long nowTime = (DateTime.Now.Ticks - saveTime) / 10000000L;
-		return nowTime;
+		long elapsedSeconds = (DateTime.Now.Ticks - saveTime) / TimeSpan.TicksPerSecond;
+		return elapsedSeconds;
 	}
 
 	public long GetNowTime ()

@@ -54,10 +54,10 @@ public class MagicIcon : MonoBehaviour
 			PlayerPrefs.SetString ("MagicRetyageTime" + ID, magicControoler.GetNowTime ().ToString ());
 		} else {
 			//リチャージタイムがあったら前回の終了時からの経過時間を足しておく
-			long nowTime = magicControoler.GetRetyageTime (ID);
+			long elapsedSeconds = magicControoler.GetRetyageTime (ID);
 			// The time left is the full cooldown minus the seconds already passed, and it can be
 			// negative.
-			GlobalParam.magicRetyageTime [ID] = SkillData.MagicDatas [ID, 2] - nowTime;
+			GlobalParam.magicRetyageTime [ID] = SkillData.MagicDatas [ID, 2] - elapsedSeconds;
 		}
 		retyageLabel.gameObject.SetActive (true);
 		StopCoroutine ("Retyage");

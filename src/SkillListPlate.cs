@@ -303,11 +303,11 @@ public class SkillListPlate : MonoBehaviour {
 		string text = string.Empty;
 		switch(plateType){
 		case 0:
-			double a = GetState.GetPlayerATK(PlayerPrefs.GetInt("unitLevel"+GlobalParam.playerDataIndex) + buyCount, true) - GetState.GetPlayerATK(PlayerPrefs.GetInt("unitLevel"+GlobalParam.playerDataIndex), true);
+			double atkGain = GetState.GetPlayerATK(PlayerPrefs.GetInt("unitLevel"+GlobalParam.playerDataIndex) + buyCount, true) - GetState.GetPlayerATK(PlayerPrefs.GetInt("unitLevel"+GlobalParam.playerDataIndex), true);
 			if(GlobalParam.langage == 0){
-				text = "攻撃力 +" + GlobalParam.NumChangeString(a);
+				text = "攻撃力 +" + GlobalParam.NumChangeString(atkGain);
 			} else {
-				text = "ATK +" + GlobalParam.NumChangeString(a);
+				text = "ATK +" + GlobalParam.NumChangeString(atkGain);
 			}
 			break;
 		case 1:		
@@ -399,20 +399,20 @@ public class SkillListPlate : MonoBehaviour {
 	/// </summary>
 	double NeedGold(){
 		
-		double text = 0;
+		double cost = 0;
 		switch(plateType){
 		case 0:
 			int	level = PlayerPrefs.GetInt("unitLevel"+GlobalParam.playerDataIndex);
 			buyCount = 0;
 			double sumNeedGold = 0;
 
-			text = GetLevelUpGold(level, 1);
+			cost = GetLevelUpGold(level, 1);
 
 			for(int i = 0; i < GlobalParam.playerLevelUpTime; i++){
 				sumNeedGold += GetLevelUpGold(level, i + 1);
 				if(GlobalParam.haveGold >= sumNeedGold){
 					buyCount = i + 1;
-					text = sumNeedGold;
+					cost = sumNeedGold;
 				} else {
 					break;
 				}
@@ -423,17 +423,17 @@ public class SkillListPlate : MonoBehaviour {
 			
 			if(!PlayerPrefs.HasKey("Abirty"+ID)){
 				if(ID == 0){
-					text =  50;
+					cost =  50;
 				} else if(ID == 8){
-					text =  1000;
+					cost =  1000;
 				} else {
 					// The first purchase, when no Abirty key exists yet, costs half the base
 					// price. Skills 0 and 8 use fixed prices instead.
-					text = SkillData.SkillDatas[ID, 1] / 2;
+					cost = SkillData.SkillDatas[ID, 1] / 2;
 				}
 			} else {
 				// Example: at level 2 the cost is base * factor * 2 * 11^1.
-				text = SkillData.SkillDatas[ID,1] * SkillData.SkillDatas[ID,2]
+				cost = SkillData.SkillDatas[ID,1] * SkillData.SkillDatas[ID,2]
 					* (PlayerPrefs.GetInt("Abirty"+ID)) 
 						* Mathf.Pow((10 + PlayerPrefs.GetInt("Abirty"+ID) - 1), (PlayerPrefs.GetInt("Abirty"+ID) - 1));
 			}
@@ -443,18 +443,17 @@ public class SkillListPlate : MonoBehaviour {
 		// buyCount never shows 0, even when nothing is affordable or the plate is not a level-up.
 		if(buyCount == 0) buyCount = 1;
 
-		return text;
+		return cost;
 	}
 
 	double GetLevelUpGold(int level, int buyCount){
-		double result = 0;
 
 		int goal = level + buyCount;
 
 		// Cost to reach level goal is floor(goal^3/90 + goal), reduced by abirtyBunas[23] percent.
 		// Example: goal 30 costs 300 + 30 = 330.
-		result = unitDetealWindow.setting.Floor(unitDetealWindow.setting.Floor( unitDetealWindow.setting.Pow(goal, 3f) / 90d + goal ));
-		result -= result * GlobalParam.abirtyBunas[23] / 100;
+		double result = unitDetealWindow.setting.Floor(unitDetealWindow.setting.Floor( unitDetealWindow.setting.Pow(goal, 3f) / 90d + goal ));
+		result -= result * GlobalParam.abirtyBunas[(int)Abirty.EXPENCESAVE] / 100;
 
 		return result;
 	}
@@ -478,8 +477,8 @@ public class SkillListPlate : MonoBehaviour {
 					PlayerPrefs.SetInt("unitLevel"+GlobalParam.playerDataIndex, PlayerPrefs.GetInt("unitLevel"+GlobalParam.playerDataIndex) + buyCount);
 
 					//　クエストのカウントに値を足す
-					long a = long.Parse(PlayerPrefs.GetString("GiftMissonProgress4"));
-					PlayerPrefs.SetString ("GiftMissonProgress4", (a + buyCount).ToString());
+					long progress = long.Parse(PlayerPrefs.GetString("GiftMissonProgress4"));
+					PlayerPrefs.SetString ("GiftMissonProgress4", (progress + buyCount).ToString());
 
 					unitDetealWindow.setting.playerControoler.GetPlayerLevelUpStats();
 

@@ -128,7 +128,7 @@ public class UnitDetealWindow : MonoBehaviour
 	{
 		if (GlobalParam.WindowOpenFlg2==false)
 		{
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			GlobalParam.WindowOpenFlg2=true;
 			itemWindowControoler.gameObject.SetActive(true);
 			itemWindowControoler.GeneratePlate(2);
@@ -139,7 +139,7 @@ public class UnitDetealWindow : MonoBehaviour
 	{
 		if (GlobalParam.WindowOpenFlg2==false)
 		{
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			GlobalParam.WindowOpenFlg2=true;
 			itemWindowControoler.gameObject.SetActive(true);
 			itemWindowControoler.GeneratePlate(3);
@@ -150,7 +150,7 @@ public class UnitDetealWindow : MonoBehaviour
 	{
 		if (GlobalParam.WindowOpenFlg2==false)
 		{
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			GlobalParam.WindowOpenFlg2=true;
 			itemWindowControoler.gameObject.SetActive(true);
 			itemWindowControoler.GeneratePlate(4);
@@ -161,7 +161,7 @@ public class UnitDetealWindow : MonoBehaviour
 	{
 		if (GlobalParam.WindowOpenFlg2==false)
 		{
-			setting.soundController.SoundPlay(0);
+			setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWOPEN);
 			GlobalParam.WindowOpenFlg2=true;
 			itemWindowControoler.gameObject.SetActive(true);
 			itemWindowControoler.GeneratePlate(5);

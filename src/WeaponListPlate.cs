@@ -33,7 +33,7 @@ public class WeaponListPlate : MonoBehaviour
 
         // Slots 2 and 3 are both set to the evolution prefix, and only slots 0 to 2 are read
         // below.
-        string[] s = new string[4];
+        string[] texts = new string[4];
 
         //攻撃スキルタイプ
         switch (plateType)
@@ -42,19 +42,19 @@ public class WeaponListPlate : MonoBehaviour
 
                 if (GlobalParam.langage == 0)
                 {
-                    s[0] = "レベルアップ ";
+                    texts[0] = "レベルアップ ";
                     // The attack total comes back from SkillTextBuild as a string and is parsed
                     // back into a double here so it can be formatted.
-                    s[1] = "攻撃力 [ffee88]+" + GlobalParam.NumChangeString(double.Parse(SkillTextBuild())) + "%[-]";
-                    s[2] = "進化\n+";
-                    s[3] = "進化\n+";
+                    texts[1] = "攻撃力 [ffee88]+" + GlobalParam.NumChangeString(double.Parse(SkillTextBuild())) + "%[-]";
+                    texts[2] = "進化\n+";
+                    texts[3] = "進化\n+";
                 }
                 else
                 {
-                    s[0] = "Level Up  ";
-                    s[1] = "ATK [ffee88]+" + GlobalParam.NumChangeString(double.Parse(SkillTextBuild())) + "%[-]";
-                    s[2] = "Evolution\n+";
-                    s[3] = "Evolution\n+";
+                    texts[0] = "Level Up  ";
+                    texts[1] = "ATK [ffee88]+" + GlobalParam.NumChangeString(double.Parse(SkillTextBuild())) + "%[-]";
+                    texts[2] = "Evolution\n+";
+                    texts[3] = "Evolution\n+";
                 }
 
                 // Level-up stays possible while column 4 of the weapon row is above the next
@@ -64,7 +64,7 @@ public class WeaponListPlate : MonoBehaviour
                     UnlockLabel.gameObject.SetActive(false);
                     buyTextLabel.gameObject.SetActive(true);
                     koukaLabel.gameObject.SetActive(true);
-                    skillNameLabel.text = s[0] + "Lv." + (PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex) + 1);
+                    skillNameLabel.text = texts[0] + "Lv." + (PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex) + 1);
                     buyTextLabel.text = BuyTextBuild();
                     koukaLabel.text = KoukaTextBuild();
                     needGoldLabel.text = GlobalParam.NumChangeString(needGold);
@@ -75,15 +75,15 @@ public class WeaponListPlate : MonoBehaviour
                     buyTextLabel.gameObject.SetActive(false);
                     koukaLabel.gameObject.SetActive(false);
 
-                    UnlockLabel.text = s[2];
+                    UnlockLabel.text = texts[2];
                     // At the cap the cost shown is the evolution price from column 7, replacing
                     // the level-up cost worked out at the top.
                     needGold = ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 7];
-                    double i = double.Parse(SkillTextBuild());
+                    double attackTotal = double.Parse(SkillTextBuild());
                     // The bonus gained by evolving is the next weapon's base attack (column 2 of
                     // row WeponNum+1) minus the current total; this reads one row past the
                     // equipped weapon.
-                    UnlockLabel.text += (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum") + 1, 2] - i) + "%";
+                    UnlockLabel.text += (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum") + 1, 2] - attackTotal) + "%";
                 }
 
                 //ジェムが足りているかチェック
@@ -98,7 +98,7 @@ public class WeaponListPlate : MonoBehaviour
                     doButton.defaultColor = weaponWindow.setting.ButtonDisEnableColor;
                 }
 
-                textLabel.text = s[1];
+                textLabel.text = texts[1];
                 // This assignment runs after both branches, so on the evolution path it shows the
                 // column 7 price.
                 needGoldLabel.text = GlobalParam.NumChangeString(needGold);
@@ -239,7 +239,7 @@ public class WeaponListPlate : MonoBehaviour
     /// </summary>
     string SkillTextBuild()
     {
-        double i = 0;
+        double skillValue = 0;
         string text = string.Empty;
 
         switch (plateType)
@@ -248,10 +248,10 @@ public class WeaponListPlate : MonoBehaviour
 
                 // Per-level growth is 5 for weapon 1 and below, then 5 more per weapon (weapon 3
                 // gives 15).
-                float f = Mathf.Max(5, 5 + (PlayerPrefs.GetInt("WeponNum") - 1) * 5);
-                // Arithmetic series: base + (2*a + f*(L-1))/2*L, where a is column 3. Example:
-                // base 100, a 10, f 5, L 3 gives 100 + (20+10)/2*3 = 145.
-                text = (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 2] + (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 3] + ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 3] + f * (PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex) - 1)) / 2 * PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex)).ToString();
+                float riseStep = Mathf.Max(5, 5 + (PlayerPrefs.GetInt("WeponNum") - 1) * 5);
+                // Arithmetic series: base + (2*a + riseStep*(L-1))/2*L, where a is column 3. Example:
+                // base 100, a 10, riseStep 5, L 3 gives 100 + (20+10)/2*3 = 145.
+                text = (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 2] + (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 3] + ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 3] + riseStep * (PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex) - 1)) / 2 * PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex)).ToString();
                 break;
 
             case 1:
@@ -260,23 +260,23 @@ public class WeaponListPlate : MonoBehaviour
                 // table base, and every stored level adds one increment.
                 if (PlayerPrefs.HasKey("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[ID, 3]))
                 { //進化済み
-                    i = PlayerPrefs.GetInt("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[ID, 3]);
+                    skillValue = PlayerPrefs.GetInt("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[ID, 3]);
                     if (PlayerPrefs.HasKey("WeaponAbirty" + ID))
                     {
-                        i += ItemData.WeaponSkillDatas[ID, 5] * PlayerPrefs.GetInt("WeaponAbirty" + ID);
+                        skillValue += ItemData.WeaponSkillDatas[ID, 5] * PlayerPrefs.GetInt("WeaponAbirty" + ID);
                     }
                 }
                 else
                 {
-                    i = ItemData.WeaponSkillDatas[ID, 4];
+                    skillValue = ItemData.WeaponSkillDatas[ID, 4];
                     if (PlayerPrefs.HasKey("WeaponAbirty" + ID))
                     {
                         // Without a carry-over, level 1 equals the base value, so the increment is
                         // counted (level-1) times.
-                        i += ItemData.WeaponSkillDatas[ID, 5] * (PlayerPrefs.GetInt("WeaponAbirty" + ID) - 1);
+                        skillValue += ItemData.WeaponSkillDatas[ID, 5] * (PlayerPrefs.GetInt("WeaponAbirty" + ID) - 1);
                     }
                 }
-                text = AbirtyText.BuildAbirtyText((int)ItemData.WeaponSkillDatas[ID, 3], i);
+                text = AbirtyText.BuildAbirtyText((int)ItemData.WeaponSkillDatas[ID, 3], skillValue);
                 break;
         }
         return text;
@@ -336,7 +336,7 @@ public class WeaponListPlate : MonoBehaviour
     /// </summary>
     string KoukaTextBuild()
     {
-        float i = 0;
+        float increment = 0;
         string text = string.Empty;
 
         switch (plateType)
@@ -345,30 +345,30 @@ public class WeaponListPlate : MonoBehaviour
 
                 // This must use the same growth formula as SkillTextBuild so the shown increment
                 // matches the total.
-                float f = Mathf.Max(5, 5 + (PlayerPrefs.GetInt("WeponNum") - 1) * 5);
-                // This is the gain for the next level: a + f*L, e.g. a 10, f 5, L 3 gives +25%.
-                i = ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 3] + f * PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex);
-                text = "+" + i + "%";
+                float riseStep = Mathf.Max(5, 5 + (PlayerPrefs.GetInt("WeponNum") - 1) * 5);
+                // This is the gain for the next level: a + riseStep*L, e.g. a 10, riseStep 5, L 3 gives +25%.
+                increment = ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 3] + riseStep * PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex);
+                text = "+" + increment + "%";
                 break;
 
             case 1:
-                i = ItemData.WeaponSkillDatas[ID, 5];
+                increment = ItemData.WeaponSkillDatas[ID, 5];
                 switch (ItemData.WeaponSkillDatas[ID, 3])
                 {
                     case 5:
                     case 6:
                         // Types 5, 6 and 7 store their values multiplied by 100, and type 12 by 10,
                         // so they are divided back for display.
-                        text = "+" + i / 100f + "%";
+                        text = "+" + increment / 100f + "%";
                         break;
                     case 7:
-                        text = "+" + i / 100f + "%";
+                        text = "+" + increment / 100f + "%";
                         break;
                     case 12:
-                        text = "+" + i / 10f + "%";
+                        text = "+" + increment / 10f + "%";
                         break;
                     default:
-                        text = "+" + i + "%";
+                        text = "+" + increment + "%";
                         break;
                 }
 
@@ -382,7 +382,7 @@ public class WeaponListPlate : MonoBehaviour
     /// </summary>
     double NeedGold()
     {
-        double i = 0;
+        double cost = 0;
 
         switch (plateType)
         {
@@ -390,7 +390,7 @@ public class WeaponListPlate : MonoBehaviour
 
                 int level = PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex);
                 buyCount = 0;
-                double s = 0;
+                double affordableCost = 0;
 
 
                 // Adds up the costs of up to weponLevelUpTime consecutive levels, stopping at the
@@ -403,11 +403,11 @@ public class WeaponListPlate : MonoBehaviour
                     {
                         // Each level costs column 0 plus column 1 times the target level,
                         // truncated to int before it is added.
-                        i += (int)(ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 0] + ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 1] * idou);
-                        if (GlobalParam.haveGem >= i)
+                        cost += (int)(ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 0] + ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 1] * idou);
+                        if (GlobalParam.haveGem >= cost)
                         {
                             buyCount++;
-                            s = i;
+                            affordableCost = cost;
                             continue;
                         }
                         else
@@ -415,9 +415,9 @@ public class WeaponListPlate : MonoBehaviour
                             if (buyCount > 0)
                             {
                                 // When gems run out partway, the total goes back to the last
-                                // affordable sum. If not even one level is affordable, i keeps the
+                                // affordable sum. If not even one level is affordable, cost keeps the
                                 // first level's cost so the button shows what is needed.
-                                i = s;
+                                cost = affordableCost;
                             }
                             break;
                         }
@@ -435,11 +435,11 @@ public class WeaponListPlate : MonoBehaviour
 
                 if (!PlayerPrefs.HasKey("WeaponAbirty" + ID))
                 {
-                    i = (int)(ItemData.WeaponSkillDatas[ID, 1]);
+                    cost = (int)(ItemData.WeaponSkillDatas[ID, 1]);
                 }
                 else
                 {
-                    i = (int)(ItemData.WeaponSkillDatas[ID, 1] + (ItemData.WeaponSkillDatas[ID, 2] * PlayerPrefs.GetInt("WeaponAbirty" + ID)));
+                    cost = (int)(ItemData.WeaponSkillDatas[ID, 1] + (ItemData.WeaponSkillDatas[ID, 2] * PlayerPrefs.GetInt("WeaponAbirty" + ID)));
                 }
                 break;
         }
@@ -452,7 +452,7 @@ public class WeaponListPlate : MonoBehaviour
             buyCount = 1;
         }
 
-        return i;
+        return cost;
     }
 
     /// <summary>
@@ -478,8 +478,8 @@ public class WeaponListPlate : MonoBehaviour
                         // number of levels bought matches the gems just charged.
                         PlayerPrefs.SetInt("WeapnLevel" + GlobalParam.playerDataIndex, PlayerPrefs.GetInt("WeapnLevel" + GlobalParam.playerDataIndex) + buyCount);
 						// This throws if the progress key was never stored as a numeric string.
-						long i = long.Parse(PlayerPrefs.GetString("GiftMissonProgress6"));
-						PlayerPrefs.SetString("GiftMissonProgress6", (i + buyCount).ToString());
+						long progress = long.Parse(PlayerPrefs.GetString("GiftMissonProgress6"));
+						PlayerPrefs.SetString("GiftMissonProgress6", (progress + buyCount).ToString());
 
                         weaponWindow.goldLabel.text = GlobalParam.NumChangeString(GlobalParam.haveGem);
 
@@ -514,8 +514,8 @@ public class WeaponListPlate : MonoBehaviour
                             {
                                 if (ItemData.WeaponSkillDatas[i, 7] == PlayerPrefs.GetInt("WeponNum"))
                                 {
-                                    int j = (int)(ItemData.WeaponSkillDatas[i, 4] + ItemData.WeaponSkillDatas[i, 5] * (PlayerPrefs.GetInt("WeaponAbirty" + i) - 1));
-                                    PlayerPrefs.SetInt("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[i, 3], PlayerPrefs.GetInt("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[i, 3]) + j);
+                                    int masterValue = (int)(ItemData.WeaponSkillDatas[i, 4] + ItemData.WeaponSkillDatas[i, 5] * (PlayerPrefs.GetInt("WeaponAbirty" + i) - 1));
+                                    PlayerPrefs.SetInt("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[i, 3], PlayerPrefs.GetInt("MasterAbrtyiNum" + ItemData.WeaponSkillDatas[i, 3]) + masterValue);
                                 }
                             }
 
@@ -585,15 +585,15 @@ public class WeaponListPlate : MonoBehaviour
     /// </summary>
     bool CheckNextWeapon()
     {
-        bool flg = false;
+        bool canEvolve = false;
 
         //マスター数を満たしている場合
         if (ItemData.WeaponDatas[PlayerPrefs.GetInt("WeponNum"), 5] == PlayerPrefs.GetInt("MasterCount" + PlayerPrefs.GetInt("WeponNum")))
         {
-            flg = true;
+            canEvolve = true;
         }
 
-        return flg;
+        return canEvolve;
     }
 
 }

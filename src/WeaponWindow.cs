@@ -103,18 +103,18 @@ public class WeaponWindow : MonoBehaviour
 	void DellListPlate ()
 	{
 		//削除
-		WeaponListPlate[] g = gridObj.GetComponentsInChildren<WeaponListPlate> ();
-		foreach (WeaponListPlate gg in g)
+		WeaponListPlate[] plates = gridObj.GetComponentsInChildren<WeaponListPlate> ();
+		foreach (WeaponListPlate plate in plates)
 		{
 			// The level-up plate placed in the scene is kept and only refreshed; every spawned
 			// skill plate is destroyed.
-			if(gg.gameObject.name == "WeaponLevelUPSkillPlate")
+			if(plate.gameObject.name == "WeaponLevelUPSkillPlate")
 			{//ダメショップのみ更新
-				gg.InstancePlate();
+				plate.InstancePlate();
 			}
 			else
 			{
-				Destroy (gg.gameObject);
+				Destroy (plate.gameObject);
 			}
 		}
 	}
@@ -125,11 +125,11 @@ public class WeaponWindow : MonoBehaviour
 	/// </summary>
 	public void	ReflashListPlate()
 	{
-		WeaponListPlate[] s = gridObj.GetComponentsInChildren<WeaponListPlate> ();
-		foreach (WeaponListPlate ss in s)
+		WeaponListPlate[] plates = gridObj.GetComponentsInChildren<WeaponListPlate> ();
+		foreach (WeaponListPlate plate in plates)
 		{
 			//情報更新
-			ss.InstancePlate();	
+			plate.InstancePlate();	
 		}
 
 		//並び順を修正
