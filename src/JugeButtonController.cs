@@ -84,7 +84,7 @@ public class JugeButtonController : MonoBehaviour
 	//Noボタン
 	public void NoButton()
 	{
-        preStageWindow.setting.soundController.SoundPlay(2);
+        preStageWindow.setting.soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		NoHideJugeFlg = false;
 
 		switch (nowEvent)

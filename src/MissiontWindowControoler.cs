@@ -103,14 +103,14 @@ public class MissionListPlate : MonoBehaviour {
 
 	//プレートセット
 	public void InstancePlate(){
-		int t = Tier();
+		int tier = Tier();
 		if (GlobalParam.langage == 0) {
 			nameLabel.text = MissiontWindowControoler.MissionNameJP[ID];
 		} else {
 			nameLabel.text = MissiontWindowControoler.MissionNameEN[ID];
 		}
 		//全て達成済み
-		if (t >= 5) {
+		if (tier >= 5) {
 			if (GlobalParam.langage == 0) {
 				progressLabel.text = "達成済み";
 			} else {
@@ -120,21 +120,21 @@ public class MissionListPlate : MonoBehaviour {
 			SetButton(false);
 			return;
 		}
-		long goal = MissionData.GiftMissionDatas[ID, t * 2];
+		long goal = MissionData.GiftMissionDatas[ID, tier * 2];
 		long progress = Progress();
 		progressLabel.text = progress + " / " + goal;
 		if (GlobalParam.langage == 0) {
-			rewardLabel.text = "魔石 " + MissionData.GiftMissionDatas[ID, t * 2 + 1];
+			rewardLabel.text = "魔石 " + MissionData.GiftMissionDatas[ID, tier * 2 + 1];
 		} else {
-			rewardLabel.text = MissionData.GiftMissionDatas[ID, t * 2 + 1] + " Gems";
+			rewardLabel.text = MissionData.GiftMissionDatas[ID, tier * 2 + 1] + " Gems";
 		}
 		SetButton(progress >= goal);
 	}
 
 	//ボタンの有効、無効
-	private void SetButton(bool flg){
-		getButton.enabled = flg;
-		if (flg) {
+	private void SetButton(bool canGet){
+		getButton.enabled = canGet;
+		if (canGet) {
 			getButton.defaultColor = window.setting.ButtonEnableColor;
 		} else {
 			getButton.defaultColor = window.setting.ButtonDisEnableColor;
@@ -143,13 +143,13 @@ public class MissionListPlate : MonoBehaviour {
 
 	//報酬を受け取る
 	public void GetButton(){
-		int t = Tier();
-		if (t >= 5 || Progress() < MissionData.GiftMissionDatas[ID, t * 2]) {
+		int tier = Tier();
+		if (tier >= 5 || Progress() < MissionData.GiftMissionDatas[ID, tier * 2]) {
 			return;
 		}
-		GlobalParam.haveGem += MissionData.GiftMissionDatas[ID, t * 2 + 1];
+		GlobalParam.haveGem += MissionData.GiftMissionDatas[ID, tier * 2 + 1];
 		PlayerPrefs.SetString("HaveGem", GlobalParam.haveGem.ToString());
-		PlayerPrefs.SetInt("GiftMissonClear" + ID, t + 1);
+		PlayerPrefs.SetInt("GiftMissonClear" + ID, tier + 1);
 		window.setting.soundController.SoundPlay(5);
 		InstancePlate();
 	}

@@ -116,14 +116,14 @@ public class PetListPlate : MonoBehaviour {
 
 	private string SkillTextBuild(){
 
-		float num = 0;
+		float effect = 0;
 		string text = string.Empty;
 
 		switch(plateType){
 		case 1:
-			num = PetData.PetSkillDatas [ID, 3];
+			effect = PetData.PetSkillDatas [ID, 3];
 
-            text = AbirtyText.BuildAbirtyText((int)PetData.PetSkillDatas[ID, 2], num);
+            text = AbirtyText.BuildAbirtyText((int)PetData.PetSkillDatas[ID, 2], effect);
 
 			//まだ使われていないアビリティならアップグレード効果を入れる、次使用されるまでに１画面内で５回までしか使用されない仕様
             if (PetData.PetSkillDatas[ID, 0] <= PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID) + 1 && !PlayerPrefs.HasKey("PetAbirty" + ID))
@@ -214,10 +214,10 @@ public class PetListPlate : MonoBehaviour {
 
             // Default price of one level, used when not even one is affordable. EXPENCESAVE is a
             // percent: with 20, a 100 gold level costs 80.
-            gold = (GetLevelUpGold(currentLevel, 1) - ((GetLevelUpGold(currentLevel, 1) * GlobalParam.abirtyBunas[(int)Abirty.EXPENCESAVE]) / (double)100));
+            gold = (GetLevelUpGold(currentLevel, 1) - ((GetLevelUpGold(currentLevel, 1) * GlobalParam.abirtyBunas[(int)Abirty.EXPENCESAVE]) / 100.0));
             for (int cnt = 0; cnt < GlobalParam.petLevelUpTime; cnt++)
             {   
-                totalCost += (GetLevelUpGold(currentLevel, cnt + 1) - ((GetLevelUpGold(currentLevel, cnt + 1) * GlobalParam.abirtyBunas[(int)Abirty.EXPENCESAVE]) / (double)100));
+                totalCost += (GetLevelUpGold(currentLevel, cnt + 1) - ((GetLevelUpGold(currentLevel, cnt + 1) * GlobalParam.abirtyBunas[(int)Abirty.EXPENCESAVE]) / 100.0));
                 if (GlobalParam.haveGold >= totalCost)
                 {
                     buyCount = cnt + 1;
@@ -246,13 +246,13 @@ public class PetListPlate : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Price of the level reached after buyCount steps from level. For n = 10, the value before
+    /// Price of the level reached after buyCount steps from level. For reachedLevel = 10, the value before
     /// Floor is (1000/90 + 10) * 0.8 ≈ 16.9.
     /// </summary>
     private double GetLevelUpGold(int level, int buyCount)
     {
-        int n = (level + buyCount);
-        double gold = petWindow.setting.Floor(((petWindow.setting.Pow(n, 3) / (double)90) + n) * 0.8);
+        int reachedLevel = (level + buyCount);
+        double gold = petWindow.setting.Floor(((petWindow.setting.Pow(reachedLevel, 3) / 90.0) + reachedLevel) * 0.8);
         return gold;
     }
 
@@ -271,9 +271,9 @@ public class PetListPlate : MonoBehaviour {
                 PlayerPrefs.SetInt("PetLevel" + GlobalParam.petID, PlayerPrefs.GetInt("PetLevel" + GlobalParam.petID) + buyCount);
 
 				//ミッション用
-                long n = long.Parse(PlayerPrefs.GetString("GiftMissonProgress5"));
+                long progress = long.Parse(PlayerPrefs.GetString("GiftMissonProgress5"));
 				// Mission progress counts every level bought, so a batch of 10 adds 10.
-				PlayerPrefs.SetString ("GiftMissonProgress5", (n + buyCount).ToString ());
+				PlayerPrefs.SetString ("GiftMissonProgress5", (progress + buyCount).ToString ());
 
                 petWindow.goldLabel.text = GlobalParam.NumChangeString(GlobalParam.haveGold);
                 // Redraws every plate and the header, since the new gold total changes all prices

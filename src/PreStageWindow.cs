@@ -31,24 +31,24 @@ public class PreStageWindow : MonoBehaviour {
 			
 			// Lowest threshold is Stage 100; each later skill point comes 25 stages after the
 			// previous one, counted from the stage reached at the last restart.
-			int a = (int)((PlayerPrefs.GetInt("PreStageNum") - 74) / 25) + 1;
-			if(a < 1) a = 1;
-			int nextClear = 75 + (a * 25);
+			int nextStep = ((PlayerPrefs.GetInt("PreStageNum") - 74) / 25) + 1;
+			if(nextStep < 1) nextStep = 1;
+			int nextClear = 75 + (nextStep * 25);
 			if(nextClear < 100) nextClear = 100;
 
 			if(GlobalParam.langage == 0){
 				skillPointNabiLabel.text = "次のスキルポイントはステージ" + nextClear + "クリアで獲得";
 			} else {
-				// Unlike the Japanese branch, this prints 75 + a*25 without the 100 floor, so the
+				// Unlike the Japanese branch, this prints 75 + nextStep*25 without the 100 floor, so the
 				// two languages can show different stages.
-				skillPointNabiLabel.text = "Earn the next skill point by clearing Stage " + (75 + (a * 25));
+				skillPointNabiLabel.text = "Earn the next skill point by clearing Stage " + (75 + (nextStep * 25));
 			}
 		} else {
 			// Float division here, so (clear-74)/25f truncates toward zero. Example: clear 120
 			// gives (46/25)+1 = 2.84, which becomes 2, so the next stage is 125.
-			int a = (int)(((PlayerPrefs.GetInt("ClearDansion") - 74) / 25f) + 1);
-			if(a < 0) a = 0;
-			int nextClear = 75 + (a * 25);
+			int nextStep = (int)(((PlayerPrefs.GetInt("ClearDansion") - 74) / 25f) + 1);
+			if(nextStep < 0) nextStep = 0;
+			int nextClear = 75 + (nextStep * 25);
 			if(nextClear < 100) nextClear = 100;
 
 			if(GlobalParam.langage == 0){
@@ -64,11 +64,10 @@ public class PreStageWindow : MonoBehaviour {
 	/// plasGemNum.
 	/// </summary>
 	double GetGem(){
-		double gemNum = 0;
 
 		// Example: clear 200 gives 100^1.72, about 2754 gems, before the bonus. Any result under
 		// 100 is raised to 100.
-		gemNum = setting.Pow((clearStage / 2f), (1.7f + ((float)clearStage / 10000f)));
+		double gemNum = setting.Pow((clearStage / 2f), (1.7f + (clearStage / 10000f)));
 		if(gemNum < 100) gemNum = 100;
 
 		// abirtyBunas[20] is a percentage bonus added on top of the base gems.
@@ -82,20 +81,20 @@ public class PreStageWindow : MonoBehaviour {
 	/// the last restart.
 	/// </summary>
 	int GetTorejyar(){
-		int a = 1;
+		int itemCount = 1;
 		if(PlayerPrefs.HasKey("PreStageNum")){
 			if(PlayerPrefs.GetInt("PreStageNum") < clearStage){
 				// Integer division, so stages 49 to 53 count as the same bucket. Example: clear 70
 				// with the previous value 55 gives 4 - 1 = 3 extra items.
-				int b = ((clearStage - 49) / 5) - ((PlayerPrefs.GetInt("PreStageNum") - 49) / 5);
-				if(b > 0)  a += b;
+				int extraItems = ((clearStage - 49) / 5) - ((PlayerPrefs.GetInt("PreStageNum") - 49) / 5);
+				if(extraItems > 0)  itemCount += extraItems;
 			}
 		} else {
 
-			int b = ((PlayerPrefs.GetInt("ClearDansion") - 49) / 5);
-			if(b > 0)  a += b;
+			int extraItems = ((PlayerPrefs.GetInt("ClearDansion") - 49) / 5);
+			if(extraItems > 0)  itemCount += extraItems;
 		}
-		return a;
+		return itemCount;
 	}
 
 	/// <summary>
@@ -103,22 +102,22 @@ public class PreStageWindow : MonoBehaviour {
 	/// point.
 	/// </summary>
 	int GetSkill(){
-		int a = 0;
+		int skillPoint = 0;
 
 		if(PlayerPrefs.HasKey("PreStageNum")){
 			if(PlayerPrefs.GetInt("PreStageNum") < clearStage){
 
-				a = ((clearStage - 74) / 25) - Mathf.Max(0, ((PlayerPrefs.GetInt("PreStageNum") - 74) / 25));
+				skillPoint = ((clearStage - 74) / 25) - Mathf.Max(0, ((PlayerPrefs.GetInt("PreStageNum") - 74) / 25));
 			}
 		} else {
 			// PreStageNum is absent here, so GetInt returns 0 and the Max term is 0. Example:
 			// clear 150 gives 3 + 1 = 4.
-			a =((clearStage - 74) / 25) - Mathf.Max(0, ((PlayerPrefs.GetInt("PreStageNum") - 74) / 25)) + 1;
-			if(a <= 0) a = 1;
+			skillPoint =((clearStage - 74) / 25) - Mathf.Max(0, ((PlayerPrefs.GetInt("PreStageNum") - 74) / 25)) + 1;
+			if(skillPoint <= 0) skillPoint = 1;
 		}
-		if(a < 0) a = 0;
+		if(skillPoint < 0) skillPoint = 0;
 
-		return a;
+		return skillPoint;
 	}
 
 	/// <summary>
@@ -126,9 +125,9 @@ public class PreStageWindow : MonoBehaviour {
 	/// gives (5 - 1) * 5 = 20. Anything under 50 gives 0.
 	/// </summary>
 	int NextStage(){
-		int a = ((PlayerPrefs.GetInt("ClearDansion") / 25) - 1) * 5;
-		if(a < 0) a = 0;
-		return a;
+		int nextStage = ((PlayerPrefs.GetInt("ClearDansion") / 25) - 1) * 5;
+		if(nextStage < 0) nextStage = 0;
+		return nextStage;
 	}
 
 
@@ -168,12 +167,12 @@ public class PreStageWindow : MonoBehaviour {
 
 		// 与えるべきジェムの計算
 
-		string get_str = PlayerPrefs.GetString("HaveGem");
+		string haveGemText = PlayerPrefs.GetString("HaveGem");
 		// HaveGem is stored as a string to hold a double. Parsing throws if the key is missing or
 		// does not hold a number.
-		double get_num = System.Double.Parse(get_str);
+		double haveGem = System.Double.Parse(haveGemText);
 		double getGem = GetGem();
-		double sumGem = get_num + getGem;
+		double sumGem = haveGem + getGem;
 
 		PlayerPrefs.SetString ("HaveGem", sumGem.ToString() );
 

@@ -24,7 +24,6 @@ public class ShearButtonScript : MonoBehaviour {
 		Application.CaptureScreenshot("image.png");
 		
 		while (!File.Exists(imagePath)) yield return new WaitForEndOfFrame();
-		string str = string.Empty;
 		if(GlobalParam.langage == 0)
 		{
 			// The stage shown in the post is saved progress plus one.

@@ -119,10 +119,10 @@ public class SoundController : MonoBehaviour
 			if(bgmStopFlg)
 			{
 				//音量を計算
-				float time = Mathf.Clamp01(Time.deltaTime * fadeSpeed);
+				float fadeStep = Mathf.Clamp01(Time.deltaTime * fadeSpeed);
 
 				//音量をだんだん変える
-				BGMObj.volume -= time;
+				BGMObj.volume -= fadeStep;
 
 				if (BGMObj.volume <= 0)
 				{
@@ -226,10 +226,10 @@ public class SoundController : MonoBehaviour
 	void BGMChange()
 	{
 		//音量を計算
-		float time = Mathf.Clamp01(Time.deltaTime * fadeSpeed);
+		float fadeStep = Mathf.Clamp01(Time.deltaTime * fadeSpeed);
 
 		//音量をだんだん変える
-		BGMObj.volume -= time;
+		BGMObj.volume -= fadeStep;
 
 		if (BGMObj.volume <= 0)
 		{

@@ -21,7 +21,7 @@ public class UnitBuilDer : MonoBehaviour
 	string inputUnitName;
 	TouchScreenKeyboard keyboard;
 	
-	GameObject obj;
+	GameObject avaterObj;
 	
 	public GameObject[] sexChangeButton;
 	
@@ -88,7 +88,7 @@ public class UnitBuilDer : MonoBehaviour
 		}
 		
 		// The avatar has to exist before any face, hair or colour change, because those handlers
-		// all call into obj.
+		// all call into avaterObj.
 		ShowBaseAvater();
 		nameLabel.text=unitName;
 		
@@ -173,27 +173,27 @@ public class UnitBuilDer : MonoBehaviour
 	/// </summary>
 	void ShowBaseAvater()
 	{
-		if (obj!= null)
+		if (avaterObj!= null)
 		{
-			Destroy(obj);
+			Destroy(avaterObj);
 		}
 		
 		GameObject unitBodyObj;
 		if (GlobalParam.playerSex==0)
 		{
 			unitBodyObj = Resources.Load("Avater/Base/Player_men")as GameObject;
-			obj = (GameObject)Instantiate(unitBodyObj, avaterPos , Quaternion.Euler(avaterRotation) );
-			obj.GetComponent<AvaterBuilder> (). AverterShow();
+			avaterObj = (GameObject)Instantiate(unitBodyObj, avaterPos , Quaternion.Euler(avaterRotation) );
+			avaterObj.GetComponent<AvaterBuilder> (). AverterShow();
 		}else{
 			unitBodyObj = Resources.Load("Avater/Base/Player_Garl")as GameObject;
-			obj = (GameObject)Instantiate(unitBodyObj, avaterPos , Quaternion.Euler(avaterRotation) );
-			obj.GetComponent<AvaterBuilder> (). AverterShow();
+			avaterObj = (GameObject)Instantiate(unitBodyObj, avaterPos , Quaternion.Euler(avaterRotation) );
+			avaterObj.GetComponent<AvaterBuilder> (). AverterShow();
 		}
 		
-		obj.GetComponent<PlayerControoler> ().enabled = false;
-		obj.GetComponent<CharacterControoler> ().enabled = false;
+		avaterObj.GetComponent<PlayerControoler> ().enabled = false;
+		avaterObj.GetComponent<CharacterControoler> ().enabled = false;
 		
-		obj.GetComponent<Animator> (). Play("Idle");
+		avaterObj.GetComponent<Animator> (). Play("Idle");
 		
 	}		
 	
@@ -246,7 +246,7 @@ public class UnitBuilDer : MonoBehaviour
 				faceNum=0;
 			}
 
-			obj.GetComponent<AvaterBuilder> ().InstanceAvater(0,faceNum);
+			avaterObj.GetComponent<AvaterBuilder> ().InstanceAvater(0,faceNum);
 			faceLabel.text="Face-"+faceNum;
 			PlayerPrefs.SetInt("QuipedArmer0_"+ GlobalParam.playerDataIndex  , faceNum);
 		}
@@ -263,7 +263,7 @@ public class UnitBuilDer : MonoBehaviour
 				faceNum=4;
 			}
 			
-			obj.GetComponent<AvaterBuilder> ().InstanceAvater(0,faceNum);
+			avaterObj.GetComponent<AvaterBuilder> ().InstanceAvater(0,faceNum);
 			faceLabel.text="Face-"+faceNum;
 			PlayerPrefs.SetInt("QuipedArmer0_"+ GlobalParam.playerDataIndex  , faceNum);
 		}
@@ -284,10 +284,10 @@ public class UnitBuilDer : MonoBehaviour
 				hearNum=0;
 			}
 
-			obj.GetComponent<AvaterBuilder> ().InstanceAvater(1,hearNum);
+			avaterObj.GetComponent<AvaterBuilder> ().InstanceAvater(1,hearNum);
 			heirLabel.text="Hair-"+hearNum;
 			PlayerPrefs.SetInt("QuipedArmer1_"+ GlobalParam.playerDataIndex  , hearNum);
-			obj.GetComponent<AvaterBuilder> ().ChangeHearColor();
+			avaterObj.GetComponent<AvaterBuilder> ().ChangeHearColor();
 		}
 	}
 	
@@ -302,10 +302,10 @@ public class UnitBuilDer : MonoBehaviour
 				hearNum=4;
 			}
 
-			obj.GetComponent<AvaterBuilder> ().InstanceAvater(1,hearNum);
+			avaterObj.GetComponent<AvaterBuilder> ().InstanceAvater(1,hearNum);
 			heirLabel.text="Hair-"+hearNum;
 			PlayerPrefs.SetInt("QuipedArmer1_"+ GlobalParam.playerDataIndex  , hearNum);
-			obj.GetComponent<AvaterBuilder> ().ChangeHearColor();
+			avaterObj.GetComponent<AvaterBuilder> ().ChangeHearColor();
 		}
 	}
 	
@@ -326,7 +326,7 @@ public class UnitBuilDer : MonoBehaviour
 
 			heirColorLabel.text="Hair Color-"+hearColorNum;
 			PlayerPrefs.SetInt("HeirColor"+ GlobalParam.playerDataIndex  , hearColorNum);
-			obj.GetComponent<AvaterBuilder> ().ChangeHearColor();
+			avaterObj.GetComponent<AvaterBuilder> ().ChangeHearColor();
 		}
 	}
 	
@@ -343,7 +343,7 @@ public class UnitBuilDer : MonoBehaviour
 
 			heirColorLabel.text="Hair Color-"+hearColorNum;
 			PlayerPrefs.SetInt("HeirColor"+ GlobalParam.playerDataIndex  , hearColorNum);
-			obj.GetComponent<AvaterBuilder> ().ChangeHearColor();
+			avaterObj.GetComponent<AvaterBuilder> ().ChangeHearColor();
 		}
 	}
 	
@@ -402,7 +402,7 @@ public class UnitBuilDer : MonoBehaviour
 	{
 		soundController.SoundPlay(1);
 		
-		obj.SetActive(false);
+		avaterObj.SetActive(false);
 		blackFeed.GetComponent<TweenAlpha>().PlayReverse();
 		GlobalParam.prestageFlg=false;
 		Invoke("SeanChange" , 2);
@@ -417,7 +417,7 @@ public class UnitBuilDer : MonoBehaviour
 	
 	public void NoButton()
 	{
-		soundController.SoundPlay(2);
+		soundController.SoundPlay((int)SoundEffectKind.WINDOWCLOSE);
 		
 		GlobalParam.WindowOpenFlg=false;
 		yesNoWindow.SetActive(false);

@@ -65,28 +65,28 @@ public class YouseiWindow : MonoBehaviour {
 
 	//動画を見た報酬を獲得
 	public void CallGetAdBunas(){
-		string temp = string.Empty;
+		string infoText = string.Empty;
 		switch (bunasType) {
 		case 0://ダメージブースト
 			PlayerPrefs.SetString("DamageBurstTime", DateTime.Now.Ticks.ToString());
 			if (GlobalParam.langage == 0) {
-				temp = GlobalParam.attackBurstTime + "分間 攻撃力1.2倍";
+				infoText = GlobalParam.attackBurstTime + "分間 攻撃力1.2倍";
 			} else {
-				temp = "1.2x ATK for " + GlobalParam.attackBurstTime + " min.";
+				infoText = "1.2x ATK for " + GlobalParam.attackBurstTime + " min.";
 			}
 			break;
 		case 1://オートカウンター
 			PlayerPrefs.SetString("AutoACounterTime", DateTime.Now.Ticks.ToString());
 			GlobalParam.autoCounterFlg = true;
 			if (GlobalParam.langage == 0) {
-				temp = GlobalParam.autoCounterTime + "分間 オートカウンター";
+				infoText = GlobalParam.autoCounterTime + "分間 オートカウンター";
 			} else {
-				temp = "Auto counter for " + GlobalParam.autoCounterTime + " min.";
+				infoText = "Auto counter for " + GlobalParam.autoCounterTime + " min.";
 			}
 			break;
 		}
 		setting.soundController.SoundPlay(0);
-		setting.battleView.ShowGetInfomation(temp, 0);
+		setting.battleView.ShowGetInfomation(infoText, 0);
 	}
 
 	//ゴールドを加算して保存
