@@ -200,7 +200,7 @@ public class GameContorooler : MonoBehaviour
 			// clock restarts.
 			long tidDef = Convert.ToInt64(tid);
 			//差の分数を測る.
-			long tfixTime = ((DateTime.Now.Ticks - tidDef) / 10000000) / 60;
+			long tfixTime = ((DateTime.Now.Ticks - tidDef) / TimeSpan.TicksPerSecond) / 60;
 			//3分超過していたらフラグを立てる.
 			if (tfixTime > 3) {
 				//トレジャー箱ドロップフラグを設定.
@@ -263,7 +263,7 @@ public class GameContorooler : MonoBehaviour
 		// total is then capped at 300 + abirtyBunas[36].
 		long bidDef = Convert.ToInt64(bid);
 		//差の分数を測る.
-		burstTime = ((DateTime.Now.Ticks - bidDef) / 10000000) / 20;
+		burstTime = ((DateTime.Now.Ticks - bidDef) / TimeSpan.TicksPerSecond) / 20;
 		//保存してある時間を代入.
 		GlobalParam.burstTime = PlayerPrefs.GetFloat("BurstTime");
 		//バーストボタンの値に足す.
@@ -904,7 +904,7 @@ public class GameContorooler : MonoBehaviour
 			// while prestageFlg is false; a call that sees it true ends the chain.
 			long midDef = Convert.ToInt64(mid);
 			//差の秒数を測る.
-			long fixTime = ((DateTime.Now.Ticks - midDef) / 10000000) ;
+			long fixTime = ((DateTime.Now.Ticks - midDef) / TimeSpan.TicksPerSecond) ;
 			//リチャージ時間計算.
 			int rechageTime = 60;
 			//リチャージの計算用.
@@ -942,7 +942,7 @@ public class GameContorooler : MonoBehaviour
 				// HasKey tells whether the boost is still running.
 				long didDD = Convert.ToInt64(didd);
 				//差を測る.
-				long fixTime2 = ((DateTime.Now.Ticks - didDD) / 10000000) / 60;
+				long fixTime2 = ((DateTime.Now.Ticks - didDD) / TimeSpan.TicksPerSecond) / 60;
 				//差が超えていたら削除.
 				if(fixTime2 > GlobalParam.attackBurstTime){
 					//データを削除.
@@ -957,7 +957,7 @@ public class GameContorooler : MonoBehaviour
 				// Ticks, then seconds, then minutes. Example: 125 s gives 2 minutes.
 				long didDD = Convert.ToInt64(didd);
 				//差を測る.
-				long fixTime2 = ((DateTime.Now.Ticks - didDD) / 10000000) / 60;
+				long fixTime2 = ((DateTime.Now.Ticks - didDD) / TimeSpan.TicksPerSecond) / 60;
 				//差が超えていたら削除.
 				if(fixTime2 > GlobalParam.autoCounterTime){
 					//データを削除.
@@ -998,7 +998,7 @@ public class GameContorooler : MonoBehaviour
 		//変換.
 		long ltidDef = Convert.ToInt64(ltid);
 		//差の分数を測る.
-		long lfixTime = ((DateTime.Now.Ticks - ltidDef) / 10000000) / 60;
+		long lfixTime = ((DateTime.Now.Ticks - ltidDef) / TimeSpan.TicksPerSecond) / 60;
 		//24時間超過していたら.
 		if (lfixTime >= 1440) {
 			//ログインボーナスのアイコンを表示する.
@@ -1055,7 +1055,7 @@ public class GameContorooler : MonoBehaviour
 			//変換.
 			long lidDef = Convert.ToInt64(lid);
 			//差の分数を測る.
-			long lfixTime = ((DateTime.Now.Ticks - lidDef) / 10000000) / 60 / 3;
+			long lfixTime = ((DateTime.Now.Ticks - lidDef) / TimeSpan.TicksPerSecond) / 60 / 3;
 			//0分以上であれば.
 			if(lfixTime > 0){
 				//超過防止.
