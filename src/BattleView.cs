@@ -396,9 +396,9 @@ public class BattleView : MonoBehaviour
     /// <summary>
     /// type indexes newsColor, so it must be within that array.
     /// </summary>
-    public void ShowGetInfomation(string test, int type)
+    public void ShowGetInfomation(string text, int type)
     {
-        getInfomationObj[0].GetComponent<UILabel>().text = test;
+        getInfomationObj[0].GetComponent<UILabel>().text = text;
         getInfomationObj[0].SetActive(value: true);
         if (tw[0] == null)
         {

@@ -27,11 +27,11 @@ public class PetWindow : MonoBehaviour {
 
     public GameObject levelUpPlate;
 
-    private string unitName = null;
+    private string petName = null;
 
 	public UILabel atkLabel;
     private TouchScreenKeyboard keyboard;
-    private string inputUnitName = null;
+    private string inputPetName = null;
 
 	/// <summary>
 	/// false means first tab (no PetAbirty key, level-up plate shown); true means second tab (key
@@ -49,12 +49,12 @@ public class PetWindow : MonoBehaviour {
             {					
 				// Names must be 1 to 16 characters; other input is dropped and the old name stays.
 				if(keyboard.text != string.Empty && keyboard.text.Length <= 16){
-                    unitName = keyboard.text;
+                    petName = keyboard.text;
 
-					petNemeLabel.text = unitName;
-					PlayerPrefs.SetString ("PetName"+GlobalParam.petID, unitName);
+					petNemeLabel.text = petName;
+					PlayerPrefs.SetString ("PetName"+GlobalParam.petID, petName);
 
-                    inputUnitName = unitName;
+                    inputPetName = petName;
 				}
 				
 				keyboard = null;
@@ -263,9 +263,9 @@ public class PetWindow : MonoBehaviour {
 
 		if (GlobalParam.langage == 0)
 		{
-            keyboard = TouchScreenKeyboard.Open(inputUnitName, TouchScreenKeyboardType.NamePhonePad, true, false, false, false, unitName);
+            keyboard = TouchScreenKeyboard.Open(inputPetName, TouchScreenKeyboardType.NamePhonePad, true, false, false, false, petName);
 		}else{
-            keyboard = TouchScreenKeyboard.Open(inputUnitName, TouchScreenKeyboardType.ASCIICapable, true, false, false, false, unitName);
+            keyboard = TouchScreenKeyboard.Open(inputPetName, TouchScreenKeyboardType.ASCIICapable, true, false, false, false, petName);
 		}
 
 

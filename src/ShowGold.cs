@@ -49,45 +49,45 @@ public class ShowGold : MonoBehaviour {
 	/// </summary>
 	void GetGoldCounter(){
 
-		double nowVarue = GlobalParam.haveGold - tmpGetGold;
-		if(nowVarue > 0){
+		double gap = GlobalParam.haveGold - tmpGetGold;
+		if(gap > 0){
 			
-			if(nowVarue < 1){
+			if(gap < 1){
 				
 				tmpGetGold = GlobalParam.haveGold;
-			} else if(nowVarue < 10){
+			} else if(gap < 10){
 				tmpGetGold += 1;
-			} else if(nowVarue < 100){
+			} else if(gap < 100){
 				tmpGetGold += 10;
-			} else if(nowVarue < 1000){
+			} else if(gap < 1000){
 				tmpGetGold += 100;
-			} else if(nowVarue < 10000){
+			} else if(gap < 10000){
 				tmpGetGold += 1000;
 			} else {
 				// For gaps of 10000 or more, the counter moves 10% of the gap per frame. Example:
 				// a gap of 50000 adds 5000.
-				if((GlobalParam.haveGold - (tmpGetGold - nowVarue * 0.1f)) > 0){
-					tmpGetGold += nowVarue * 0.1f;
+				if((GlobalParam.haveGold - (tmpGetGold - gap * 0.1f)) > 0){
+					tmpGetGold += gap * 0.1f;
 				} else {
 					tmpGetGold += 10000;
 				}
 			}
-		} else if(nowVarue < 0){
+		} else if(gap < 0){
 			
-			if(nowVarue > -1){
+			if(gap > -1){
 				
 				tmpGetGold = GlobalParam.haveGold;
-			} else if(nowVarue > -10){
+			} else if(gap > -10){
 				tmpGetGold -= 1;
-			} else if(nowVarue > -100){
+			} else if(gap > -100){
 				tmpGetGold -= 10;
-			} else if(nowVarue > -1000){
+			} else if(gap > -1000){
 				tmpGetGold -= 100;
-			} else if(nowVarue > -10000){
+			} else if(gap > -10000){
 				tmpGetGold -= 1000;
 			} else {
-				if((GlobalParam.haveGold - (tmpGetGold + nowVarue * 0.1f)) < 0){
-					tmpGetGold += nowVarue * 0.1f;
+				if((GlobalParam.haveGold - (tmpGetGold + gap * 0.1f)) < 0){
+					tmpGetGold += gap * 0.1f;
 				} else {
 					tmpGetGold -= 10000;
 				}
@@ -104,28 +104,28 @@ public class ShowGold : MonoBehaviour {
 	/// </summary>
 	void GetFearyPointCounter(){
 
-		double nowVarue = GlobalParam.haveGem - tmGetGem;
-		if(nowVarue > 0){
-			if(nowVarue < 10){
+		double gap = GlobalParam.haveGem - tmGetGem;
+		if(gap > 0){
+			if(gap < 10){
 				tmGetGem += 1;
-			} else if(nowVarue < 100){
+			} else if(gap < 100){
 				tmGetGem += 5;
-			} else if(nowVarue < 1000){
+			} else if(gap < 1000){
 				tmGetGem += 50;
-			} else if(nowVarue < 10000){
+			} else if(gap < 10000){
 				tmGetGem += 500;
 			} else {
 				tmGetGem += 5000;
 			}
-		} else if(nowVarue < 0){
+		} else if(gap < 0){
 			
-			if(nowVarue > -10){
+			if(gap > -10){
 				tmGetGem -= 1;
-			} else if(nowVarue > -100){
+			} else if(gap > -100){
 				tmGetGem -= 5;
-			} else if(nowVarue > -1000){
+			} else if(gap > -1000){
 				tmGetGem -= 50;
-			} else if(nowVarue > -10000){
+			} else if(gap > -10000){
 				tmGetGem -= 500;
 			} else {
 				tmGetGem -= 5000;
