@@ -78,15 +78,15 @@ public class BattleView : MonoBehaviour
         switch (type)
         {
             case 0:
-                GameText.SetActive(value: true);
+                GameText.SetActive(true);
                 GameText.GetComponent<TweenAlpha>().PlayForward();
-                GameTextWindow.SetActive(value: true);
+                GameTextWindow.SetActive(true);
                 GameTextWindow.GetComponent<TweenScale>().ResetToBeginning();
                 GameTextWindow.GetComponent<TweenScale>().Play();
                 GameTextWindow.GetComponent<TweenAlpha>().PlayForward();
-                seanChangeEff[0].SetActive(value: true);
+                seanChangeEff[0].SetActive(true);
                 seanChangeEff[0].GetComponent<TweenPosition>().PlayForward();
-                seanChangeEff[1].SetActive(value: true);
+                seanChangeEff[1].SetActive(true);
                 seanChangeEff[1].GetComponent<TweenPosition>().PlayForward();
                 // Stage numbers are shown one-based, so StartMissionID 0 reads "STAGE 1".
                 GameText.GetComponentInChildren<UILabel>().text = "STAGE " + (GlobalParam.StartMissionID + 1);
@@ -110,13 +110,13 @@ public class BattleView : MonoBehaviour
                 }
                 break;
             case 1:
-                bossApperLabel.gameObject.SetActive(value: true);
+                bossApperLabel.gameObject.SetActive(true);
                 bossApperLabel.gameObject.GetComponent<TweenScale>().PlayForward();
                 // The label and window shrink back after one second and are deactivated 0.2
                 // seconds after that, in ObjHide.
                 Invoke("HidBossText", 1f);
 
-                bossApperWindow.gameObject.SetActive(value: true);
+                bossApperWindow.gameObject.SetActive(true);
                 bossApperWindow.PlayForward();
 
                 bossApperLabel.text = "BOSS\nBATTLE";
@@ -125,7 +125,7 @@ public class BattleView : MonoBehaviour
                 Invoke("ShowDoor", 1f);
                 break;
             case 3:
-                GameText.SetActive(value: true);
+                GameText.SetActive(true);
                 GameText.GetComponent<TweenAlpha>().PlayForward();
                 Invoke("HidText", 2f);
                 if (GlobalParam.langage == 0)
@@ -153,14 +153,14 @@ public class BattleView : MonoBehaviour
     private void ObjHide()
     {
         CancelInvoke("ObjHide");
-        bossApperLabel.gameObject.SetActive(value: false);
-        bossApperWindow.gameObject.SetActive(value: false);
+        bossApperLabel.gameObject.SetActive(false);
+        bossApperWindow.gameObject.SetActive(false);
     }
 
     private void HideDoor()
     {
-        seanChangeEff[0].SetActive(value: false);
-        seanChangeEff[1].SetActive(value: false);
+        seanChangeEff[0].SetActive(false);
+        seanChangeEff[1].SetActive(false);
     }
 
     private void HidText()
@@ -174,17 +174,17 @@ public class BattleView : MonoBehaviour
 
     private void HidText2()
     {
-        GameText.SetActive(value: false);
-        GameTextWindow.SetActive(value: false);
+        GameText.SetActive(false);
+        GameTextWindow.SetActive(false);
     }
 
     private void ShowDoor()
     {
-        seanChangeEff[0].SetActive(value: true);
+        seanChangeEff[0].SetActive(true);
         // Reversing the same tweens used when the doors open brings them back to their start
         // position.
         seanChangeEff[0].GetComponent<TweenPosition>().PlayReverse();
-        seanChangeEff[1].SetActive(value: true);
+        seanChangeEff[1].SetActive(true);
         seanChangeEff[1].GetComponent<TweenPosition>().PlayReverse();
     }
 
@@ -346,7 +346,7 @@ public class BattleView : MonoBehaviour
 
     public void ShowCounterText(int type)
     {
-        counterText.gameObject.SetActive(value: true);
+        counterText.gameObject.SetActive(true);
         // Restarting the tween and the hide timer lets a new result replace the old one without it
         // vanishing early.
         counterText.GetComponent<TweenScale>().ResetToBeginning();
@@ -390,7 +390,7 @@ public class BattleView : MonoBehaviour
 
     private void HideCounterText()
     {
-        counterText.gameObject.SetActive(value: false);
+        counterText.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -399,7 +399,7 @@ public class BattleView : MonoBehaviour
     public void ShowGetInfomation(string text, int type)
     {
         getInfomationObj[0].GetComponent<UILabel>().text = text;
-        getInfomationObj[0].SetActive(value: true);
+        getInfomationObj[0].SetActive(true);
         if (tw[0] == null)
         {
             tw = getInfomationObj[0].GetComponents<TweenPosition>();
@@ -409,7 +409,7 @@ public class BattleView : MonoBehaviour
             tw[0].ResetToBeginning();
         }
         tw[0].PlayForward();
-        getInfomationObj[1].SetActive(value: true);
+        getInfomationObj[1].SetActive(true);
         getInfomationObj[1].GetComponent<TweenScale>().PlayForward();
         getInfomationObj[1].GetComponent<UISprite>().color = newsColor[type];
         Invoke("PlayTween", 1.5f);
@@ -425,7 +425,7 @@ public class BattleView : MonoBehaviour
 
     private void HideGetInfomation()
     {
-        getInfomationObj[0].SetActive(value: false);
-        getInfomationObj[1].SetActive(value: false);
+        getInfomationObj[0].SetActive(false);
+        getInfomationObj[1].SetActive(false);
     }
 }
